@@ -1,0 +1,80 @@
+using MELDADEX.APP.BO;
+using MELDADEX.APP.Core.Shared;
+using MELDADEX.APP.Core.Shared.Contracts;
+using MELDADEX.APP.DB;
+
+namespace MELDADEX.RMS.BO.Rms.Setup
+{
+	public class loCashier : loBase<lorCashier, aoCashiers>
+	{
+		public loCashier(IBusinessContext ctx)
+			: base(ctx)
+		{
+		}
+
+		public override void Load()
+		{
+			base.Load();
+			dolRecord<MELDADEX.RMS.DB.dorCashiersBase> dolRecord = (dolRecord<MELDADEX.RMS.DB.dorCashiersBase>)(object)base.BaseSelect((string)null, (string)null);
+			// Nothing is cached when the select returns no record list.
+			if (dolRecord == null || dolRecord.List == null)
+			{
+				return;
+			}
+			for (int i = 0; i < dolRecord.List.Length; i++)
+			{
+				lorCashier lorCashier = new lorCashier(this, dolRecord.List[i]);
+				// On SQL Server the lookup table is keyed by AutoID, elsewhere by ID.
+				if (AppSettings.Database.DatabaseType != DatabaseType.SqlServer)
+				{
+					base.HT.Add(lorCashier.ID, lorCashier);
+				}
+				else
+				{
+					base.HT.Add(lorCashier.AutoID, lorCashier);
+				}
+				base.LS.Add(lorCashier);
+			}
+		}
+
+		protected override lorCashier CreateRec(int id, string code)
+		{
+			return new lorCashier(this, id, code);
+		}
+
+		/// <summary>
+		/// Returns 0 for a zero or unmatched ID; the HT key depends on the choice made in Load.
+		/// </summary>
+		public int StoreToHQ(int ID)
+		{
+			if (ID == 0)
+			{
+				return 0;
+			}
+			if (base.HT.TryGetValue(ID, out var cashier))
+			{
+				return cashier.HQID;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Scans LS in order; the first cashier with a matching HQID wins, otherwise 0.
+		/// </summary>
+		public int HQToStore(int ID)
+		{
+			if (ID == 0)
+			{
+				return 0;
+			}
+			foreach (lorCashier cashier in base.LS)
+			{
+				if (cashier.HQID == ID)
+				{
+					return cashier.ID;
+				}
+			}
+			return 0;
+		}
+	}
+}

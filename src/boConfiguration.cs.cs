@@ -1,0 +1,37 @@
+namespace MELDADEX.RMS.BO
+{
+    using System;
+    using MELDADEX.RMS.DB;
+    using MELDADEX.RMS.Common;
+    using MELDADEX.APP.DB;
+    using MELDADEX.APP.BO;
+
+    /// <summary>
+    /// Read-only settings lookups. The decoded key selects store configuration or company
+    /// information, and any other key returns null.
+    /// </summary>
+    public class aoConfiguration : aoBase, IActionGet
+    {
+        public aoConfiguration(ISessionContext ctx) : base(ctx)
+        {
+        }
+
+        public Object Get(String key, String param)
+        {
+            SqlDatabaseScope dbs = DefaultScope;
+
+            switch (ParamEncoder.DecodeKey(key))
+            {
+                case 951000002:
+
+                    return doConfiguration.GetStoreConfiguration(dbs);
+
+                case 951000003:
+
+                    return doConfiguration.GetCompanyInformation(dbs);
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace MELDADEX.RMS.BO
+{
+	/// <summary>
+	/// Payment-card token view modes; the zero default is Base.
+	/// </summary>
+	public enum borTokenViewMode
+	{
+		Base,
+		Full
+	}
+}
