@@ -8,6 +8,7 @@ namespace MELDADEX.RMS.BO
 	using MELDADEX.APP.DB;
 
 	using MELDADEX.RMS.DB;
+	using MELDADEX.RMS.Common;
 
 
 

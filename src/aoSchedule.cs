@@ -6,6 +6,7 @@ using RMS = MELDADEX.RMS.DB;
 
 namespace MELDADEX.RMS.BO
 {
+	using RMS = MELDADEX.RMS.DB;
 	//  ----------------------------------------------------------------
 	/// <summary>
 	/// Application operator class

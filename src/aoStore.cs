@@ -39,7 +39,7 @@ namespace MELDADEX.RMS.BO
 			// list.
 			if (desc.Number >= 3)
 				return null;
-			return RMS.doStore.Select(DefaultScope,
+			return RMS::doStore.Select(DefaultScope,
 				(rrTableQuery)query, ParamEncoder.DecodeKey(key), param);
 		}
 

@@ -193,7 +193,7 @@ namespace MELDADEX.RMS.BO
             if (bor == null)
                 return bor;
 
-            bor.MakeCopy();
+            bor.Duplicate();
 
             return bor;
         }
@@ -245,7 +245,7 @@ namespace MELDADEX.RMS.BO
             if (doa.REC == null)
                 return false;
 
-            rec.DoaInit(doa);
+            rec.RecordInit(doa);
 
             return true;
         }

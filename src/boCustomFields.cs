@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using MELDADEX.APP.Common;
+using MELDADEX.RMS.Common;
 
 namespace MELDADEX.RMS.BO
 {

@@ -128,7 +128,7 @@ namespace MELDADEX.RMS.BO
                 return false;
 
             // \ override
-            b.Resync(doa);
+            b.Load(doa);
 
             // \ return okay
             return true;

@@ -70,7 +70,7 @@ namespace MELDADEX.RMS.BO
     /// </summary>
     public class borItemClass : borBaseRO<dorItemClass>, borItemClassBase
     {
-        private borItemClassViewMode _mode = borItemClassViewMode.View;
+        private borItemClassViewMode _mode = borItemClassViewMode.Base;
         private boItemClass _parent = null;
 
         internal borItemClass(boItemClass parent, doaItemClass doa, borItemClassViewMode mode)

@@ -347,7 +347,7 @@ namespace MELDADEX.RMS.BO
 		/// </summary>
 		public void Update()
 		{
-			_parent.Update(this);
+			_parent.UpdateCore(this);
 		}
 
 		/// <summary>
@@ -355,7 +355,7 @@ namespace MELDADEX.RMS.BO
 		/// </summary>
 		public void Delete()
 		{
-			_parent.Delete(this);
+			_parent.DeleteCore(this);
 		}
 		/// <summary>
 		/// Re-gets this current record (via parent business object).
@@ -363,7 +363,7 @@ namespace MELDADEX.RMS.BO
 		/// <returns>The refreshed record.</returns>
 		public bool Resync()
 		{
-			return _parent.Resync(this);
+			return _parent.ResyncCore(this);
 		}
 
 		#endregion

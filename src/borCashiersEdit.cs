@@ -175,15 +175,15 @@ namespace MELDADEX.RMS.BO
         }
         public void Update()
         {
-            X.UpdateCore(this);
+            X.Update(this);
         }
         public void Delete()
         {
-            X.DeleteCore(this);
+            X.Delete(this);
         }
         public bool Resync()
         {
-            return X.ResyncCore(this);
+            return X.Resync(this);
         }
         #endregion
 
@@ -500,7 +500,7 @@ namespace MELDADEX.RMS.BO
             borCashiersEdit bor = Edit(ID, mode);
             if (bor == null)
                 return bor;
-            bor.Duplicate();
+            bor.ResetChanges();
             return bor;
         }
 
@@ -529,7 +529,7 @@ namespace MELDADEX.RMS.BO
             if (doa == null || doa.REC == null)
                 return false;
 
-            obj.RecordInit(doa);
+            obj.SetDataAccessObject(doa);
             return true;
         }
         internal void UpdateCore(borCashiersEdit obj)

@@ -66,7 +66,7 @@ namespace MELDADEX.RMS.BO
         /// Turns the loaded item into an unsaved copy. It is marked inserted with ID 0, and the
         /// lookup code is cleared because saving checks that code for uniqueness.
         /// </summary>
-        internal void ResetForCopy()
+        internal void Copy()
         {
             REC.ResetChanges(DataRecState.Inserted);
             REC.ID = 0;
@@ -83,8 +83,8 @@ namespace MELDADEX.RMS.BO
         }
 
         protected override Boolean EnableFieldChange => true;
-        public void Update() => _parent.dz(this);
-        public Boolean Resync() => _parent.a(this);
+        public void Update() => _parent.InternalUpdate(this);
+        public Boolean Resync() => _parent.ValidateResync(this);
         public static borItemEdit Edit(IBusinessContext ctx, Int32 ID, borItemEditMode mode) => ((boItem)ObjectFactory.GetObject(typeof(boItem), ctx)).Edit(ID, mode);
     }
 }

@@ -5,6 +5,8 @@ using MELDADEX.RMS.Common;
 using MELDADEX.RMS.DB;
 using MELDADEX.APP.Common;
 using MELDADEX.APP.Core;
+using MELDADEX.APP.Core.Shared.Contracts;
+using MELDADEX.APP.DB;
 
 namespace MELDADEX.RMS.BO
 {

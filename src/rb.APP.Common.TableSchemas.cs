@@ -11,6 +11,7 @@ namespace MELDADEX.RMS.BO
     /// </summary>
     public static class tsAccountType
     {
+        public const string Get = "AccountType";
         /// <summary>
         /// Schemas are cached in ctx.TableSchema by table name. The first call builds and stores
         /// one, and later calls return the cached instance.
