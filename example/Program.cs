@@ -37,3 +37,17 @@ catch (Exception ex)
 DictionaryRms.Register(ctx);
 DescriptorRms rms = ctx.Storage.Read<DescriptorRms>();
 Console.WriteLine("{0} database, version {1}", rms.IsHQ ? "Headquarters" : "Store", rms.Number);
+
+// a first administrator when the store has no cashier, then its logon
+if (new boCashiersList(ctx).Select().Length == 0)
+{
+	borCashiersEdit admin = new boCashiers(ctx).Init();
+	admin.Number = "1";
+	admin.Name = "Administrator";
+	admin.Password = "admin";
+	admin.Privileges = 1 << 15;
+	admin.Update();
+	Console.WriteLine("Administrator cashier 1 created, password 'admin'.");
+}
+ctx.Logon(new NetworkCredential("1", "admin"));
+Console.WriteLine("Logged on: {0} ({1})", ctx._access.UserName, ctx._access.UserNumber);

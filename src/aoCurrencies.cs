@@ -48,7 +48,7 @@ namespace MELDADEX.RMS.BO
 				ID = ParamEncoder.DecodeKey(code);
 			else
 			{
-				if (nID != 0L)
+				if (nID == 0L)
 					ID = MELDADEX.APP.DB.Helper.FindRecordKeyExact(DefaultScope, "Currency", "ID", code, "Description");
 				else
 					ID = MELDADEX.APP.DB.Helper.FindRecordKeyLoose(DefaultScope, "Currency", "ID", code, "Description");

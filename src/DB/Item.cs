@@ -161,12 +161,9 @@ namespace MELDADEX.RMS.DB
 		/// <summary>The item with the lookup codes of its supplier, message, tag-along and parent item; null when none has the ID.</summary>
 		public dorItem Get(SqlDatabaseScope scope, int id, int dataLevel)
 		{
-			dorItem rec = scope.LoadOne<dorItem>("SELECT i.*, s.Code AS SupplierCode, m.Title AS MessageCode, t.ItemLookupCode AS TagAlongCode, p.ItemLookupCode AS ParentCode"
+			return scope.LoadOne<dorItem>("SELECT i.*, s.Code AS SupplierCode, m.Title AS MessageCode, t.ItemLookupCode AS TagAlongCode, p.ItemLookupCode AS ParentCode"
 				+ " FROM Item i LEFT JOIN Supplier s ON s.ID = i.SupplierID LEFT JOIN ItemMessage m ON m.ID = i.MessageID"
 				+ " LEFT JOIN Item t ON t.ID = i.TagAlongItem LEFT JOIN Item p ON p.ID = i.ParentItem WHERE i.ID = @ID", "@ID", id);
-			if (rec != null)
-				rec.AcceptChanges();
-			return rec;
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using System.Reflection;
 using MELDADEX.APP.DB;
 
 namespace MELDADEX.RMS.DB
@@ -82,7 +83,7 @@ namespace MELDADEX.RMS.DB
 	{
 		internal static dolRecord<T> Rows<T>(SqlDatabaseScope scope, string table, rrTableQuery query, int id) where T : new()
 		{
-			string order = (query != null && query.Sort != null && typeof(T).GetProperty(query.Sort) != null) ? query.Sort : "ID";
+			string order = (query != null && query.Sort != null && typeof(T).GetProperty(query.Sort, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null) ? query.Sort : "ID";
 			string sql = string.Format("SELECT * FROM [{0}]{1} ORDER BY [{2}], ID", table, id != 0 ? " WHERE ID = @ID" : "", order);
 			return new dolRecord<T>(scope.Load<T>(sql, "@ID", id));
 		}

@@ -201,7 +201,15 @@ namespace MELDADEX.APP.BO
 
 		public bool Resync(R row)
 		{
-			D rec = RecordOf<D>(ProxyGet<A>(ParamEncoder.EncodeKey(row.ID), "V"));
+			D rec;
+			if (typeof(IActionGet).IsAssignableFrom(typeof(A)))
+				rec = RecordOf<D>(ProxyGet<A>(ParamEncoder.EncodeKey(row.ID), "V"));
+			else
+			{
+				// an action without Get reads the row again by a select on its key
+				dynamic result = ProxyGetList(ParamEncoder.EncodeKey(row.ID), "V");
+				rec = result == null || result.List == null || result.List.Length == 0 ? null : (D)result.List[0];
+			}
 			if (rec == null) return false;
 			row.RecordInit(rec);
 			return true;

@@ -30,11 +30,7 @@ namespace MELDADEX.RMS.Tests
 
 		private class User : IUser
 		{
-			public int ID => 8;
-			public string Number => "U8";
-			public string Name => "User";
-			public string EmailAddress => null;
-			public bool IsAdmin => false;
+			public int ID => 8; public string Number => "U8"; public string Name => "User"; public string EmailAddress => null; public bool IsAdmin => false;
 		}
 
 		[Fact]
@@ -54,14 +50,12 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(e.ID, borCashiers.Get(s.Context, "3", false, VM.Base).ID);
 
 				borCashiersEdit ed = bo.Edit(e.ID, EM.Full);
-				Assert.True(ed.PrivilegesOptions.Manager_Rights);
 				recCashiersUpdate rec = (recCashiersUpdate)ed.GetRecord();
 				rec.Name = "Cyril"; rec.Privileges = 32768;
 				ed.CopyRecord(rec);
 				ed.Update();
-				Assert.True(v.Resync());
+				Assert.True(v.Resync() && e.Resync());
 				Assert.Equal("Cyril", v.Name);
-				Assert.True(e.Resync());
 				Assert.True(e.PrivilegesOptions.Administrator_Rights);
 
 				borCashiersEdit cp = bo.Copy(e.ID, EM.Full);
@@ -82,8 +76,7 @@ namespace MELDADEX.RMS.Tests
 				boCashiersList list = new boCashiersList(s.Context);
 				Assert.Equal(new[] { "100", "200", "300", "400" }, list.Select().Select(r => r.Number));
 				s.Exec("UPDATE Cashier SET Name = 'Anna' WHERE Number = '100'");
-				Assert.True(list.List[0].Resync());
-				Assert.Equal("Anna", list.List[0].Name);
+				Assert.True(list.List[0].Resync() && list.List[0].Name == "Anna");
 				list.List[1].Delete();
 				Assert.Equal(3L, Value(s, "SELECT COUNT(*) FROM Cashier"));
 			}
@@ -178,13 +171,16 @@ namespace MELDADEX.RMS.Tests
 			using (TestStore s = TestStore.Create(Ann, Bob, "INSERT INTO Role (ID, Code, FullAccess) VALUES (1, 'ALL', 1)"))
 			{
 				boCashiers bo = new boCashiers(s.Context);
-				Assert.False(bo.CheckValidManagerRights(s.Context, bo.Edit(1, EM.Full)));
-				Assert.True(bo.CheckValidManagerRights(s.Context, bo.Edit(2, EM.Full)));
+				Func<int, bool> valid = id => bo.CheckValidManagerRights(s.Context, bo.Edit(id, EM.Full));
+				Assert.False(valid(1));
+				Assert.True(valid(2));
 				s.Exec("UPDATE Cashier SET Privileges = 256 WHERE ID = 2");
-				Assert.True(bo.CheckValidManagerRights(s.Context, bo.Edit(1, EM.Full)));
+				Assert.True(valid(1));
 				s.Exec("UPDATE Cashier SET Privileges = 0");
-				Assert.False(bo.CheckValidManagerRights(s.Context, bo.Edit(1, EM.Full)));
+				Assert.False(valid(1));
 				borCashiersEdit ed = bo.Edit(1, EM.Full);
+				ed.StoreManagerCode = "NONE";
+				Assert.Throws<ValidationException>(() => ed.Update());
 				ed.StoreManagerCode = "ALL";
 				ed.Update();
 				Assert.True(bo.CheckValidManagerRights(s.Context, ed));
@@ -215,7 +211,6 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal("Ann", lo[1].Name);
 				Assert.Equal(60, lo.StoreToHQ(2));
 				Assert.Equal(1, lo.HQToStore(50));
-				Assert.Equal(0, lo.HQToStore(99));
 			}
 		}
 

@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using MELDADEX.APP.DB;
 using MELDADEX.RMS.BO;
+using Xunit;
+
+// The host settings and the application session are process-wide, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace MELDADEX.RMS.Tests
 {
