@@ -1,20 +1,11 @@
-using MELDADEX.APP.Common;
+using MELDADEX.RMS.DB;
 
 namespace MELDADEX.RMS.BO
 {
 	/// <summary>
-	/// The account type members that the view, list and edit records share.
+	/// The account type members that the view, list and edit records share: those of the record.
 	/// </summary>
-	public interface borAccountTypeBase : IRecord
+	public interface borAccountTypeBase : IAccountTypeRecord
 	{
-		string Description { get; }
-		int DateDueType { get; }
-		int GracePeriod { get; }
-		decimal MinimumFinanceCharge { get; }
-		decimal AnnualInterestRate { get; }
-		int ApplyFinanceChargesOnFinanceCharges { get; }
-		decimal MinimumPayment { get; }
-		string Code { get; }
-		int HQID { get; }
 	}
 }

@@ -103,7 +103,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorAccountTypeBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorAccountTypeBase>(scope, "AccountType", query, id);
+			return KeyedSelect.Rows<dorAccountTypeBase>(scope, "*", "AccountType", query, "ID", id);
 		}
 	}
 

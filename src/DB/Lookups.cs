@@ -1,4 +1,3 @@
-using System.Reflection;
 using MELDADEX.APP.DB;
 
 namespace MELDADEX.RMS.DB
@@ -77,23 +76,11 @@ namespace MELDADEX.RMS.DB
 		public string Region { get; set; }
 	}
 
-	/// <summary>Selects of the lookup tables: every row (or the one of a non-zero id), ordered by ID
-	/// or by the query's sort column when the record has such a member.</summary>
-	internal static class LookupSelect
-	{
-		internal static dolRecord<T> Rows<T>(SqlDatabaseScope scope, string table, rrTableQuery query, int id) where T : new()
-		{
-			string order = (query != null && query.Sort != null && typeof(T).GetProperty(query.Sort, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null) ? query.Sort : "ID";
-			string sql = string.Format("SELECT * FROM [{0}]{1} ORDER BY [{2}], ID", table, id != 0 ? " WHERE ID = @ID" : "", order);
-			return new dolRecord<T>(scope.Load<T>(sql, "@ID", id));
-		}
-	}
-
 	public static class doDepartment
 	{
 		public static dolRecord<dorDepartment> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorDepartment>(scope, "Department", query, id);
+			return KeyedSelect.Rows<dorDepartment>(scope, "*", "Department", query, "ID", id);
 		}
 	}
 
@@ -101,7 +88,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorCategory> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorCategory>(scope, "Category", query, id);
+			return KeyedSelect.Rows<dorCategory>(scope, "*", "Category", query, "ID", id);
 		}
 	}
 
@@ -109,7 +96,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorItemTax> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorItemTax>(scope, "ItemTax", query, id);
+			return KeyedSelect.Rows<dorItemTax>(scope, "*", "ItemTax", query, "ID", id);
 		}
 	}
 
@@ -117,7 +104,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorTax> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorTax>(scope, "Tax", query, id);
+			return KeyedSelect.Rows<dorTax>(scope, "*", "Tax", query, "ID", id);
 		}
 	}
 
@@ -125,7 +112,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorQuantityDiscount> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorQuantityDiscount>(scope, "QuantityDiscount", query, id);
+			return KeyedSelect.Rows<dorQuantityDiscount>(scope, "*", "QuantityDiscount", query, "ID", id);
 		}
 	}
 
@@ -133,7 +120,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorTender> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorTender>(scope, "Tender", query, id);
+			return KeyedSelect.Rows<dorTender>(scope, "*", "Tender", query, "ID", id);
 		}
 	}
 
@@ -141,7 +128,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorStore> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorStore>(scope, "Store", query, id);
+			return KeyedSelect.Rows<dorStore>(scope, "*", "Store", query, "ID", id);
 		}
 	}
 }

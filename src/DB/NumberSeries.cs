@@ -32,7 +32,7 @@ namespace MELDADEX.RMS.DB
 
 		public static dolRecord<dorNumberSeries> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return LookupSelect.Rows<dorNumberSeries>(scope, Table, query, id);
+			return KeyedSelect.Rows<dorNumberSeries>(scope, "*", Table, query, "ID", id);
 		}
 
 		public dorNumberSeries Get(SqlDatabaseScope scope, int id)
