@@ -6,6 +6,7 @@ using RMS = MELDADEX.RMS.DB;
 
 namespace MELDADEX.RMS.BO
 {
+	using RMS = MELDADEX.RMS.DB;
 	//  ----------------------------------------------------------------
 	/// <summary>
 	/// Application operator class
@@ -39,7 +40,7 @@ namespace MELDADEX.RMS.BO
 			// list.
 			if (desc.Number >= 3)
 				return null;
-			return RMS::doStore.Select(DefaultScope,
+			return RMS.doStore.Select(DefaultScope,
 				(rrTableQuery)query, ParamEncoder.DecodeKey(key), param);
 		}
 
