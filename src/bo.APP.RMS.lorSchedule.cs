@@ -14,6 +14,7 @@ namespace MELDADEX.RMS.BO
 		// Fields...
 		private loSchedule loSchedule;
 		private dorSchedule m_lo;
+		private bool m_inactive;
 		
 		/// <summary><para>Constructor</para></summary>
 		internal lorSchedule (loSchedule parent, int id, string code)
@@ -24,9 +25,10 @@ namespace MELDADEX.RMS.BO
 			// Variables...
 			this.loSchedule = parent;
 			
-			// Unlike the other lazy records, this one leaves Inactive unset. The Inactive property
-			// always returns false, so schedules never drop out of selections for being inactive.
+			// A lazy record for a non-zero id is inactive, so an unknown schedule stays out of
+			// selections. Loaded schedules are always active.
 			m_lo = new dorSchedule();
+			m_inactive = (id != 0);
             this.m_lo.ID = id;
 			this.m_lo.Description = code;
 		}
@@ -53,7 +55,7 @@ namespace MELDADEX.RMS.BO
 		public override string Name { get { return m_lo.Description; } }
 
         /// <summary><para>Gets if this object is inactive and must be remove for selections.</para></summary>
-        public override bool Inactive { get { return false; } }
+        public override bool Inactive { get { return m_inactive; } }
 
 
         /// <summary><para>Hq.</para></summary>

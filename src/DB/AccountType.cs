@@ -62,8 +62,8 @@ namespace MELDADEX.RMS.DB
 	{
 		public int ID { get; set; }
 		public int HQID { get; set; }
-		public string Code { get; set; }
-		public string Description { get; set; }
+		public string Code { get; set; } = "";
+		public string Description { get; set; } = "";
 		public int DateDueType { get; set; }
 		public int GracePeriod { get; set; }
 		public decimal MinimumFinanceCharge { get; set; }

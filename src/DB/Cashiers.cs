@@ -52,8 +52,10 @@ namespace MELDADEX.RMS.DB
 		public int OverShortLimitType { get; set; }
 		public string TaskpadName { get; set; }
 		public int LoginRoleID { get; set; }
-		public int POSRoleID { get; set; }
-		public int StoreManagerID { get; set; }
+		/// <summary>Setting a role's ID drops the code read with it, so Update keeps that ID; a code set afterwards names the role.</summary>
+		public int POSRoleID { get { return posRoleID; } set { posRoleID = value; POSCode = null; } }
+		public int StoreManagerID { get { return storeManagerID; } set { storeManagerID = value; StoreManagerCode = null; } }
+		internal int posRoleID, storeManagerID;
 
 		public ICashier GetRecord()
 		{
@@ -85,9 +87,9 @@ namespace MELDADEX.RMS.DB
 		public int ID { get; set; }
 		public int HQID { get; set; }
 		public DateTime LastUpdated { get; set; }
-		public string Number { get; set; }
+		public string Number { get; set; } = "";
 		public int StoreID { get; set; }
-		public string Name { get; set; }
+		public string Name { get; set; } = "";
 		public string Password { get; set; }
 		public decimal FloorLimit { get; set; }
 		public decimal ReturnLimit { get; set; }
@@ -144,8 +146,8 @@ namespace MELDADEX.RMS.DB
 		public void Update(SqlDatabaseScope scope, doaCashiers doa)
 		{
 			dorCashiers dor = doa.REC;
-			if (!string.IsNullOrEmpty(dor.POSCode)) dor.POSRoleID = RoleID(scope, dor.POSCode);
-			if (!string.IsNullOrEmpty(dor.StoreManagerCode)) dor.StoreManagerID = RoleID(scope, dor.StoreManagerCode);
+			if (!string.IsNullOrEmpty(dor.POSCode)) dor.posRoleID = RoleID(scope, dor.POSCode);
+			if (!string.IsNullOrEmpty(dor.StoreManagerCode)) dor.storeManagerID = RoleID(scope, dor.StoreManagerCode);
 			dor.LastUpdated = DateTime.Now;
 			if (dor.RecState == DataRecState.New)
 				dor.ID = scope.Insert("Cashier", dor, Columns);

@@ -55,8 +55,8 @@ namespace MELDADEX.RMS.DB
 	{
 		public int ID { get; set; }
 		public int HQID { get; set; }
-		public string Code { get; set; }
-		public string Description { get; set; }
+		public string Code { get; set; } = "";
+		public string Description { get; set; } = "";
 		public double ExchangeRate { get; set; }
 		public double ConversionRate { get; set; }
 		public int LocaleID { get; set; }

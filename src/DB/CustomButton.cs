@@ -23,15 +23,16 @@ namespace MELDADEX.RMS.DB
 			return scope.Load<dorCustomButton>("SELECT ID, Number, Command, Caption, Style, Picture FROM CustomButtons ORDER BY Number");
 		}
 
-		/// <summary>Inserts a new row (setting its ID), updates a modified one, deletes a removed one.</summary>
+		/// <summary>Inserts a new row (setting its ID), updates a modified one (inserting it again when its row is gone:
+		/// deleted by an earlier post, or its insert rolled back), deletes a removed one.</summary>
 		public void Update(SqlDatabaseScope scope, dorCustomButton dor)
 		{
 			if (dor.RecState == DataRecState.New)
 				dor.ID = scope.Insert("CustomButtons", dor, Columns);
 			else if (dor.RecState == DataRecState.Remove)
 				scope.Execute("DELETE FROM CustomButtons WHERE ID = @ID", "@ID", dor.ID);
-			else if (dor.HasChanges())
-				scope.Update("CustomButtons", "ID", dor, Columns);
+			else if (dor.HasChanges() && scope.Update("CustomButtons", "ID", dor, Columns) == 0)
+				dor.ID = scope.Insert("CustomButtons", dor, Columns);
 			dor.AcceptChanges();
 		}
 	}

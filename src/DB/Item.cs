@@ -186,6 +186,9 @@ namespace MELDADEX.RMS.DB
 			if (isNew)
 			{
 				rec.DateCreated = now;
+				// A new item (also a copy of one) starts with no stock and no stock history.
+				rec.Quantity = rec.QuantityCommitted = 0;
+				rec.LastSold = rec.LastCounted = rec.LastReceived = null;
 				rec.ID = scope.Insert("Item", rec, Columns(typeof(dorItem), dataLevel));
 				// aoItem validates (and links the supplier) before the write, when a new item has
 				// no ID yet: its link row, written as item 0 in this transaction, gets the new ID.

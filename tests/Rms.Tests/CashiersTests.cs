@@ -94,6 +94,8 @@ namespace MELDADEX.RMS.Tests
 				n.Number = "100";
 				Assert.Throws<ValidationException>(() => n.Update());
 				borCashiersEdit ed = bo.Edit(1, EM.Base);
+				ed.CopyRecord(new recCashiersUpdate { Number = "100" });
+				Assert.Throws<ValidationException>(() => ed.Update());
 				ed.Name = "  ";
 				Assert.Throws<ValidationException>(() => ed.Update());
 				Assert.Equal(1L, Value(s, "SELECT COUNT(*) FROM Cashier"));
@@ -184,6 +186,9 @@ namespace MELDADEX.RMS.Tests
 				ed.StoreManagerCode = "ALL";
 				ed.Update();
 				Assert.True(bo.CheckValidManagerRights(s.Context, ed));
+				ed.StoreManagerID = 0;
+				ed.Update();
+				Assert.False(bo.CheckValidManagerRights(s.Context, ed));
 			}
 		}
 

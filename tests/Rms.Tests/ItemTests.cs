@@ -101,7 +101,7 @@ namespace MELDADEX.RMS.Tests
 					() => e.DepartmentID = 2, () => e.DepartmentCode = "NONE", () => e.CategoryID = 2, () => e.CategoryCode = "XX",
 					() => e.TaxID = 2, () => e.TaxCode = "NONE", () => e.QuantityDiscountID = 2, () => e.QuantityDiscountCode = "Buy 3",
 					() => e.SupplierID = 9, () => e.SupplierCode = "NONE", () => e.MessageID = 9, () => e.MessageCode = "NONE",
-					() => e.SaleScheduleCode = "NONE", () => e.BlockSalesScheduleCode = "NONE", () => e.ParentItem = 3, () => e.ParentCode = "NONE",
+					() => e.SaleScheduleID = 99, () => e.SaleScheduleCode = "NONE", () => e.BlockSalesScheduleCode = "NONE", () => e.ParentItem = 3, () => e.ParentCode = "NONE",
 					() => e.TagAlongItem = 99, () => e.TagAlongCode = "C300", () => e.SerialNumberCount = 1
 				};
 				for (int i = 0; i < refused.Length; i++)
@@ -164,7 +164,7 @@ namespace MELDADEX.RMS.Tests
 				c.Update();
 				Assert.Equal(4, c.ID);
 				borItem n = bo.Get("A101", true, borItemViewMode.Full);
-				Assert.Equal(new object[] { 4, "Apple", 10m }, new object[] { n.ID, n.Description, n.Price });
+				Assert.Equal(new object[] { 4, "Apple", 10m, 0.0 }, new object[] { n.ID, n.Description, n.Price, n.Quantity });   // no stock copied
 				Assert.Equal("A100", bo.Get(1, borItemViewMode.Base).ItemLookupCode);
 			}
 		}

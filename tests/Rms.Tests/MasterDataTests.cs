@@ -68,6 +68,10 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(2, lo.HQToStore(12));
 
 				Assert.Throws<ValidationException>(() => bo.Init().Update());
+				var nc = bo.Init();
+				nc.CopyRecord(new recAccountTypeUpdate { Description = "No code" });
+				nc.Update();
+				Assert.Equal("", bo.Get(nc.ID, AV.Base).Code);
 			}
 		}
 
@@ -134,6 +138,9 @@ namespace MELDADEX.RMS.Tests
 				e.Description = "Euro";
 				e.Code = "EU2";
 				Assert.Throws<ValidationException>(() => e.Update());
+				e = bo.Init();
+				e.CopyRecord(new recCurrenciesUpdate { Description = "Yen" });
+				Assert.Throws<ValidationException>(() => e.Update());
 			}
 		}
 
@@ -196,6 +203,9 @@ namespace MELDADEX.RMS.Tests
 			using (var s = TestStore.Create("INSERT INTO NumberSeries (Code, Name, Prefix, NoOfDigit, LastUsed) VALUES ('INV', 'Invoices', 'I', 6, 10), ('ORD', 'Orders', 'O', 5, 0)"))
 			{
 				Assert.Throws<PermissionException>(() => new boNumberSeriesList(s.Context).Select());
+				var x = new boNumberSeriesList(s.Context).Init();
+				x.Code = "X";
+				Assert.Throws<PermissionException>(() => x.Update());
 				s.Admin();
 				var bo = new boNumberSeriesList(s.Context);
 				var n = bo.Init();

@@ -87,6 +87,11 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal("Alpha", Scalar(s, "SELECT Caption FROM CustomButtons WHERE Command = '" + Cmd + "1'"));
 				Assert.Equal(5L, Scalar(s, "SELECT COUNT(*) FROM CustomButtons"));
 				Assert.Equal("7;8;99;0;0;0;0;0;0", Scalar(s, "SELECT Text FROM SysAppData WHERE ID = 951000011"));
+				// Posted again, the rows whose writes were rolled back are written.
+				s.Exec("DROP TRIGGER NoBad");
+				bo.Post();
+				Assert.Equal(4L, Scalar(s, "SELECT COUNT(*) FROM CustomButtons WHERE Caption IN ('Admin', 'Beta', 'Bad', 'Keep')"));
+				Assert.Equal(4L, Scalar(s, "SELECT COUNT(*) FROM CustomButtons"));
 			}
 		}
 

@@ -82,7 +82,7 @@ namespace MELDADEX.RMS.Tests
 				boItemClass bo = new boItemClass(s.Context);
 				borItemClass c = bo.Get(1, borItemClassViewMode.Base);
 				Assert.Equal(2, c.Dimensions);
-				Assert.Equal(MELDADEX.APP.Core.Shared.Contracts.ItemClassType.Kit, bo.Get(2, borItemClassViewMode.Component).ClassType);
+				Assert.Equal(MELDADEX.APP.Core.Shared.Contracts.ItemClassType.Kit, borItemClass.Get(s.Context, 2, borItemClassViewMode.Component).ClassType);
 				Assert.Equal(2, borItemClass.Get(s.Context, "kit1", true, borItemClassViewMode.Component).ID);
 				Assert.Equal(1, borItemClass.Get(s.Context, "SH", false, borItemClassViewMode.Base).ID);
 				Assert.Null(bo.Get(3, borItemClassViewMode.Base));
