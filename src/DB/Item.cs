@@ -152,10 +152,8 @@ namespace MELDADEX.RMS.DB
 		/// <summary>The item rows (or the one of a non-zero id), ordered by the query's sort column when it is one, else by ID.</summary>
 		public static dolRecord<dorItemBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param, int dataLevel)
 		{
-			string order = (query != null && query.Sort != null && typeof(dorItemBase).GetProperty(query.Sort) != null) ? query.Sort : "ID";
-			string sql = string.Format("SELECT ID, {0} FROM Item{1} ORDER BY [{2}], ID", string.Join(", ", Columns(typeof(dorItemBase), dataLevel).Select(c => "[" + c + "]")),
-				id != 0 ? " WHERE ID = @ID" : "", order);
-			return new dolRecord<dorItemBase>(scope.Load<dorItemBase>(sql, "@ID", id));
+			string columns = "ID, " + string.Join(", ", Columns(typeof(dorItemBase), dataLevel).Select(c => "[" + c + "]"));
+			return KeyedSelect.Rows<dorItemBase>(scope, columns, "Item", query, "ID", id);
 		}
 
 		/// <summary>The item with the lookup codes of its supplier, message, tag-along and parent item; null when none has the ID.</summary>

@@ -25,10 +25,16 @@ namespace MELDADEX.RMS.DB
 	/// <summary>Selects of the list views: every row, or the one whose key column holds a non-zero id.</summary>
 	internal static class KeyedSelect
 	{
-		/// <summary>Rows ordered by the query's sort column when its table shows that column, else by ID.</summary>
+		/// <summary>The query's sort column when its table shows that column, else the fallback.</summary>
+		internal static string Order(rrTableQuery query, string fallback)
+		{
+			return (query != null && query.Table != null && query.Table.Columns.Any(c => c.Name == query.Sort)) ? query.Sort : fallback;
+		}
+
+		/// <summary>Rows ordered by the query's sort column (see Order), else by ID.</summary>
 		internal static dolRecord<T> Rows<T>(SqlDatabaseScope scope, string columns, string table, rrTableQuery query, string keyColumn, int id) where T : new()
 		{
-			string sort = (query != null && query.Table != null && query.Table.Columns.Any(c => c.Name == query.Sort)) ? query.Sort : "ID";
+			string sort = Order(query, "ID");
 			string sql = string.Format("SELECT {0} FROM [{1}]{2} ORDER BY [{3}], ID", columns, table, id != 0 ? " WHERE [" + keyColumn + "] = @ID" : "", sort);
 			return new dolRecord<T>(scope.Load<T>(sql, "@ID", id));
 		}

@@ -71,6 +71,13 @@ namespace MELDADEX.APP.BO
 			return Context.Proxy.Post(Context, typeof(A), rec, key, param);
 		}
 
+		/// <summary>Posts an edit record (New or Edit access) after its own checks; gives the action's answer.</summary>
+		protected object PostRecord<A, D>(borBase<D> bor) where D : dorBase
+		{
+			bor.RecordBeforeUpdate();
+			return ProxyPost<A>(bor.RecordState == DataRecState.New ? AccessTokenType.New : AccessTokenType.Edit, bor.ObjectExtract(null), null, null);
+		}
+
 		internal static D RecordOf<D>(object result) where D : class
 		{
 			return result == null ? null : (result as D ?? (D)((dynamic)result).REC);
@@ -136,8 +143,7 @@ namespace MELDADEX.APP.BO
 		protected void UpdateCore(E bor)
 		{
 			if (!bor.HasChanges()) return;
-			bor.RecordBeforeUpdate();
-			object result = ProxyPost<A>(bor.RecordState == DataRecState.New ? AccessTokenType.New : AccessTokenType.Edit, bor.ObjectExtract(null), null, null);
+			object result = PostRecord<A, D>(bor);
 			if (result != null) bor.ObjectSynch(result, null);
 			bor.REC.AcceptChanges();
 		}
@@ -234,8 +240,7 @@ namespace MELDADEX.APP.BO
 		public void Update(R row)
 		{
 			if (!row.HasChanges()) return;
-			row.RecordBeforeUpdate();
-			ProxyPost<A>(row.RecordState == DataRecState.New ? AccessTokenType.New : AccessTokenType.Edit, row.REC, null, null);
+			PostRecord<A, D>(row);
 			if (!List.Contains(row)) List.Add(row);
 			ListChanged();
 		}
