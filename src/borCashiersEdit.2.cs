@@ -321,7 +321,7 @@ namespace MELDADEX.RMS.BO
 					var privilege = Convert.ToInt32(row["Privileges"]);
 					var binaryPrivilege = DecimalToBinary(privilege);
 
-					if(17 <= binaryPrivilege.Length){
+					if(16 <= binaryPrivilege.Length){
 						isValid = isValid + 1;
 					}
 				}

@@ -103,7 +103,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorAccountTypeBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorAccountTypeBase>(scope, "*", "AccountType", query, "ID", id);
+			return KeyedSelect.Rows<dorAccountTypeBase>(scope, "*", "AccountType", "ID", id);
 		}
 	}
 

@@ -265,9 +265,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorCashiersBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			string order = KeyedSelect.Order(query, "Number");
-			dorCashiersBase[] list = scope.Load<dorCashiersBase>("SELECT * FROM (" + doCashiers.Select + ") WHERE @ID = 0 OR ID = @ID ORDER BY ["
-				+ order + "], ID", "@ID", id);
+			dorCashiersBase[] list = scope.Load<dorCashiersBase>("SELECT * FROM (" + doCashiers.Select + ") WHERE @ID = 0 OR ID = @ID ORDER BY Number, ID", "@ID", id);
 			foreach (dorCashiersBase dor in list) doCashiers.Read(dor);
 			return new dolRecord<dorCashiersBase>(list);
 		}

@@ -92,7 +92,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorCurrenciesBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorCurrenciesBase>(scope, "*", "Currency", query, "ID", id);
+			return KeyedSelect.Rows<dorCurrenciesBase>(scope, "*", "Currency", "ID", id);
 		}
 	}
 

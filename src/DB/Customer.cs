@@ -116,7 +116,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorCustomerBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorCustomerBase>(scope, "*", "Customer", query, "ID", id);
+			return KeyedSelect.Rows<dorCustomerBase>(scope, "*", "Customer", "ID", id);
 		}
 
 		/// <summary>The customer of an ID (int) or of a SyncGuid (Guid); null when none. The schema

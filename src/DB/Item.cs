@@ -153,7 +153,7 @@ namespace MELDADEX.RMS.DB
 		public static dolRecord<dorItemBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param, int dataLevel)
 		{
 			string columns = "ID, " + string.Join(", ", Columns(typeof(dorItemBase), dataLevel).Select(c => "[" + c + "]"));
-			return KeyedSelect.Rows<dorItemBase>(scope, columns, "Item", query, "ID", id);
+			return KeyedSelect.Rows<dorItemBase>(scope, columns, "Item", "ID", id);
 		}
 
 		/// <summary>The item with the lookup codes of its supplier, message, tag-along and parent item; null when none has the ID.</summary>

@@ -35,7 +35,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorItemClassBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorItemClassBase>(scope, "*", "ItemClass", query, "ID", id);
+			return KeyedSelect.Rows<dorItemClassBase>(scope, "*", "ItemClass", "ID", id);
 		}
 
 		public dorItemClass Get(SqlDatabaseScope scope, int id)

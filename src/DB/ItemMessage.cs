@@ -15,7 +15,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorItemMessage> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorItemMessage>(scope, "*", "ItemMessage", query, "ID", id);
+			return KeyedSelect.Rows<dorItemMessage>(scope, "*", "ItemMessage", "ID", id);
 		}
 
 		public dorItemMessage Get(SqlDatabaseScope scope, int id)

@@ -19,10 +19,9 @@ namespace MELDADEX.RMS.DB
 		/// by Active, a version-2 one by Inactive.</summary>
 		public static dolRecord<dorLoginCashier> Select(SqlDatabaseScope scope, rrTableQuery query, int id, bool version3)
 		{
-			string order = KeyedSelect.Order(query, "Number");
 			string sql = "SELECT * FROM (SELECT c.ID, c.Number, c.Name, c.Telephone, c.EmailAddress, COALESCE(a.LoginID, 0) AS LoginID FROM Cashier c"
 				+ " LEFT JOIN LoginAlias a ON a.Type = 1 AND a.ID = c.ID WHERE " + (version3 ? "c.Active <> 0" : "c.Inactive = 0")
-				+ ") WHERE @ID = 0 OR ID = @ID ORDER BY [" + order + "], ID";
+				+ ") WHERE @ID = 0 OR ID = @ID ORDER BY Number, ID";
 			return new dolRecord<dorLoginCashier>(scope.Load<dorLoginCashier>(sql, "@ID", id));
 		}
 	}

@@ -80,7 +80,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorDepartment> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorDepartment>(scope, "*", "Department", query, "ID", id);
+			return KeyedSelect.Rows<dorDepartment>(scope, "*", "Department", "ID", id);
 		}
 	}
 
@@ -88,7 +88,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorCategory> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorCategory>(scope, "*", "Category", query, "ID", id);
+			return KeyedSelect.Rows<dorCategory>(scope, "*", "Category", "ID", id);
 		}
 	}
 
@@ -96,7 +96,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorItemTax> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorItemTax>(scope, "*", "ItemTax", query, "ID", id);
+			return KeyedSelect.Rows<dorItemTax>(scope, "*", "ItemTax", "ID", id);
 		}
 	}
 
@@ -104,7 +104,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorTax> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorTax>(scope, "*", "Tax", query, "ID", id);
+			return KeyedSelect.Rows<dorTax>(scope, "*", "Tax", "ID", id);
 		}
 	}
 
@@ -112,7 +112,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorQuantityDiscount> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorQuantityDiscount>(scope, "*", "QuantityDiscount", query, "ID", id);
+			return KeyedSelect.Rows<dorQuantityDiscount>(scope, "*", "QuantityDiscount", "ID", id);
 		}
 	}
 
@@ -120,7 +120,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorTender> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorTender>(scope, "*", "Tender", query, "ID", id);
+			return KeyedSelect.Rows<dorTender>(scope, "*", "Tender", "ID", id);
 		}
 	}
 
@@ -128,7 +128,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorStore> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorStore>(scope, "*", "Store", query, "ID", id);
+			return KeyedSelect.Rows<dorStore>(scope, "*", "Store", "ID", id);
 		}
 	}
 }

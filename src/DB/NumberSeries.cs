@@ -32,7 +32,7 @@ namespace MELDADEX.RMS.DB
 
 		public static dolRecord<dorNumberSeries> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorNumberSeries>(scope, "*", Table, query, "ID", id);
+			return KeyedSelect.Rows<dorNumberSeries>(scope, "*", Table, "ID", id);
 		}
 
 		public dorNumberSeries Get(SqlDatabaseScope scope, int id)

@@ -57,7 +57,7 @@ namespace MELDADEX.RMS.DB
 
 		public static dolRecord<dorReceiptReprintBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param, int version)
 		{
-			return KeyedSelect.Rows<dorReceiptReprintBase>(scope, Columns(version), "RRMPS_AccountHistory", query, "ID", id);
+			return KeyedSelect.Rows<dorReceiptReprintBase>(scope, Columns(version), "RRMPS_AccountHistory", "ID", id);
 		}
 
 		public dorReceiptReprint Get(SqlDatabaseScope scope, int id, int version)

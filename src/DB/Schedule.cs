@@ -118,7 +118,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorScheduleBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorScheduleBase>(scope, "*", "Schedule", query, "ID", id);
+			return KeyedSelect.Rows<dorScheduleBase>(scope, "*", "Schedule", "ID", id);
 		}
 	}
 

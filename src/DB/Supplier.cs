@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using MELDADEX.APP.Common;
 using MELDADEX.APP.DB;
 using MELDADEX.RMS.Common;
@@ -25,17 +24,10 @@ namespace MELDADEX.RMS.DB
 	/// <summary>Selects of the list views: every row, or the one whose key column holds a non-zero id.</summary>
 	internal static class KeyedSelect
 	{
-		/// <summary>The query's sort column when its table shows that column, else the fallback.</summary>
-		internal static string Order(rrTableQuery query, string fallback)
+		/// <summary>Rows ordered by ID.</summary>
+		internal static dolRecord<T> Rows<T>(SqlDatabaseScope scope, string columns, string table, string keyColumn, int id) where T : new()
 		{
-			return (query != null && query.Table != null && query.Table.Columns.Any(c => c.Name == query.Sort)) ? query.Sort : fallback;
-		}
-
-		/// <summary>Rows ordered by the query's sort column (see Order), else by ID.</summary>
-		internal static dolRecord<T> Rows<T>(SqlDatabaseScope scope, string columns, string table, rrTableQuery query, string keyColumn, int id) where T : new()
-		{
-			string sort = Order(query, "ID");
-			string sql = string.Format("SELECT {0} FROM [{1}]{2} ORDER BY [{3}], ID", columns, table, id != 0 ? " WHERE [" + keyColumn + "] = @ID" : "", sort);
+			string sql = string.Format("SELECT {0} FROM [{1}]{2} ORDER BY ID", columns, table, id != 0 ? " WHERE [" + keyColumn + "] = @ID" : "");
 			return new dolRecord<T>(scope.Load<T>(sql, "@ID", id));
 		}
 	}
@@ -69,7 +61,7 @@ namespace MELDADEX.RMS.DB
 	{
 		public static dolRecord<dorSupplierBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorSupplierBase>(scope, "*", "Supplier", query, "ID", id);
+			return KeyedSelect.Rows<dorSupplierBase>(scope, "*", "Supplier", "ID", id);
 		}
 
 		public dorSupplier Get(SqlDatabaseScope scope, int id)

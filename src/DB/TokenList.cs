@@ -43,7 +43,7 @@ namespace MELDADEX.RMS.DB
 		/// <summary>Every token, or the one whose RECID is id (the ID of a list row).</summary>
 		public static dolRecord<dorTokenListBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
-			return KeyedSelect.Rows<dorTokenListBase>(scope, "*", "PSAUTHTRANSACTION", query, "RECID", id);
+			return KeyedSelect.Rows<dorTokenListBase>(scope, "*", "PSAUTHTRANSACTION", "RECID", id);
 		}
 
 		public dorTokenList Get(SqlDatabaseScope scope, int id)

@@ -25,7 +25,6 @@ namespace MELDADEX.APP.BO
 		public int UserID { get; private set; }
 		public string UserNumber { get; private set; }
 		public string UserName { get; private set; }
-		public string UserEMail { get; private set; }
 		public bool IsAdmin { get; private set; }
 		public int ManagerRoleID { get; protected set; }
 
@@ -38,7 +37,6 @@ namespace MELDADEX.APP.BO
 			UserID = id;
 			UserNumber = number;
 			UserName = name;
-			UserEMail = email;
 			IsAdmin = isAdmin;
 			IsLogged = true;
 		}

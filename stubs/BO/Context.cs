@@ -182,56 +182,27 @@ namespace MELDADEX.APP.BO
 	}
 
 	/// <summary>Objects cached for the context by name.</summary>
-	public class ContextCacheManager
+	public class ContextCacheManager : Dictionary<string, object>
 	{
-		private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
-
 		public ContextCacheManager(IBusinessContext ctx) { }
-
-		public object this[string key]
-		{
-			get { object o; return _items.TryGetValue(key, out o) ? o : null; }
-			set { _items[key] = value; }
-		}
-
-		public void Clear() { _items.Clear(); }
 	}
 
 	public interface IMiniCache
 	{
-		object this[string key] { get; set; }
 		void Flush();
 	}
 
-	/// <summary>A small per-user cache holding at most its size of entries.</summary>
-	public class MiniCache : IMiniCache
+	/// <summary>A small per-user cache.</summary>
+	public class MiniCache : Dictionary<string, object>, IMiniCache
 	{
-		private readonly int _size;
-		private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
-
-		internal MiniCache(int size)
-		{
-			_size = size;
-		}
-
-		public object this[string key]
-		{
-			get { object o; return _items.TryGetValue(key, out o) ? o : null; }
-			set
-			{
-				if (!_items.ContainsKey(key) && _items.Count >= _size) _items.Remove(_items.Keys.First());
-				_items[key] = value;
-			}
-		}
-
-		public void Flush() { _items.Clear(); }
+		public void Flush() { Clear(); }
 	}
 
 	public static class MiniCacheManager
 	{
 		public static MiniCache Create(string name, int size, int minutes)
 		{
-			return new MiniCache(size);
+			return new MiniCache();
 		}
 	}
 

@@ -114,7 +114,7 @@ namespace MELDADEX.APP.DB
 		}
 	}
 
-	/// <summary>A select over a table; Sort names the column the rows are ordered by.</summary>
+	/// <summary>A select over a table.</summary>
 	public class rrTableQuery
 	{
 		public rrTableQuery(rrTable table)
@@ -123,7 +123,6 @@ namespace MELDADEX.APP.DB
 		}
 
 		public rrTable Table { get; private set; }
-		public string Sort { get; set; }
 	}
 
 	public static class TableSchema

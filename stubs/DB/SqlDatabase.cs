@@ -71,8 +71,6 @@ namespace MELDADEX.APP.DB
 			_owner = owner;
 		}
 
-		public SqlDatabase Database { get { return _db; } }
-
 		/// <summary>A command on the scope's connection; args are pairs of parameter name and value.</summary>
 		public SqliteCommand CreateCommand(string sql, params object[] args)
 		{

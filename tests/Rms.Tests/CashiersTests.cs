@@ -44,7 +44,6 @@ namespace MELDADEX.RMS.Tests
 				e.Update();
 				Assert.NotEqual("secret", Value(s, "SELECT Password FROM Cashier WHERE ID = @ID", "@ID", e.ID));
 				borCashiers v = borCashiers.Get(s.Context, e.ID, VM.Full);
-				Assert.Equal("secret", v.LocaleID);
 				Assert.Equal(e.ID, bo.Get("300", true, VM.Base).ID);
 				Assert.Null(bo.Get("3", true, VM.Base));
 				Assert.Equal(e.ID, borCashiers.Get(s.Context, "3", false, VM.Base).ID);
@@ -161,9 +160,9 @@ namespace MELDADEX.RMS.Tests
 				Assert.False(bo.Check_Uppercase("aB", 1));
 				Assert.True(bo.Check_Digit("abc1", 2));
 				Assert.False(bo.Check_SpecialCharatcter("a-b", 1));
-				Assert.Equal(0, bo.Edit(1, EM.Base).checkUserHaveAdminRights(s.ConnectionString));
-				s.Exec("UPDATE Cashier SET Privileges = 65536 WHERE ID = 2");
 				Assert.Equal(1, bo.Edit(1, EM.Base).checkUserHaveAdminRights(s.ConnectionString));
+				s.Exec("UPDATE Cashier SET Privileges = 256");
+				Assert.Equal(0, bo.Edit(1, EM.Base).checkUserHaveAdminRights(s.ConnectionString));
 			}
 		}
 

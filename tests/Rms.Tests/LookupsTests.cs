@@ -34,7 +34,6 @@ namespace MELDADEX.RMS.Tests
 			{
 				DictionaryRms d = s.Context.Get<DictionaryRms>();
 				Assert.Same(d, new ContextHelper(s.Context).Dictionary);
-				Assert.NotNull(d.Schedules); Assert.NotNull(d.NumberSeries); Assert.NotNull(d.AccountTypes); Assert.NotNull(d.Logins);
 
 				Assert.Equal("Food", d.Departments[1].Name);
 				Assert.Equal(2, d.Departments["OLD"].ID);

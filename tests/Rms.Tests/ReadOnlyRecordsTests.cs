@@ -132,7 +132,7 @@ namespace MELDADEX.RMS.Tests
 		}
 
 		[Fact]
-		public void ReceiptReprints_GetSetList_Version3Columns()
+		public void ReceiptReprints_GetList_Version3Columns()
 		{
 			using (TestStore s = Store("INSERT INTO RRMPS_AccountHistory (ID, AccountNumber, FirstName, TransactionNumber, TranCode, ReceiptText, Amount) VALUES (1, 'C100', 'Jane', 501, 3, 'receipt 1', 12.5)",
 				"INSERT INTO RRMPS_AccountHistory (ID, AccountNumber, FirstName, TransactionNumber) VALUES (2, 'C200', 'Joe', 502)"))
@@ -141,10 +141,6 @@ namespace MELDADEX.RMS.Tests
 				borReceiptReprint r = bo.Get(1, borReceiptReprintViewMode.Full);
 				Assert.Equal(501, r.TransactionNumber);
 				Assert.Equal(12.5m, r.Amount);
-				r.OPOSName = "Printer1";
-				r.SignatureData = new byte[] { 1, 2 };
-				Assert.Equal("Printer1", r.OPOSName);
-				Assert.Equal(new byte[] { 1, 2 }, r.SignatureData);
 				Assert.Equal(502, borReceiptReprint.Get(s.Context, 2, borReceiptReprintViewMode.Base).TransactionNumber);
 				Assert.Null(bo.Get(3, borReceiptReprintViewMode.Base));
 

@@ -24,7 +24,7 @@ namespace MELDADEX.RMS.Tests
 			DictionaryRms.Register(Context);
 		}
 
-		/// <summary>A new store database; rows to insert come as pairs of SQL and its parameter pairs.</summary>
+		/// <summary>A new store database; each given SQL statement is run on it.</summary>
 		public static TestStore Create(params string[] sql)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "rms-" + Guid.NewGuid().ToString("N") + ".db");
