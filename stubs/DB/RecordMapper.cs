@@ -1,6 +1,7 @@
 // Stand-in for the maker's application framework (MELDADEX.APP.DB): moves values between rows and
 // record objects by member name, converting SQLite's storage types to the members' types.
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -11,6 +12,7 @@ namespace MELDADEX.APP.DB
 	public static class RecordMapper
 	{
 		private const BindingFlags Flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase;
+		private static readonly ConcurrentDictionary<(Type, string), MemberInfo> Members = new ConcurrentDictionary<(Type, string), MemberInfo>();
 
 		/// <summary>Sets each member of rec that a column of the row names.</summary>
 		public static T Load<T>(DataRow row, T rec)
@@ -41,7 +43,13 @@ namespace MELDADEX.APP.DB
 			return m is PropertyInfo ? ((PropertyInfo)m).GetValue(rec) : ((FieldInfo)m).GetValue(rec);
 		}
 
+		/// <summary>The member of type that a column or name stands for, found once per type and name.</summary>
 		private static MemberInfo Member(Type type, string name)
+		{
+			return Members.GetOrAdd((type, name), k => Find(k.Item1, k.Item2));
+		}
+
+		private static MemberInfo Find(Type type, string name)
 		{
 			return (MemberInfo)type.GetProperties(Flags).Where(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase) && p.GetIndexParameters().Length == 0)
 				.OrderBy(p => p.DeclaringType == type ? 0 : 1).FirstOrDefault() ?? type.GetField(name, Flags);
