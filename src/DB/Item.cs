@@ -149,7 +149,7 @@ namespace MELDADEX.RMS.DB
 				.Concat(new[] { dataLevel == 0 ? "Inactive" : "Active" }).ToArray();
 		}
 
-		/// <summary>The item rows (or the one of a non-zero id), ordered by the query's sort column when it is one, else by ID.</summary>
+		/// <summary>The item rows (or the one of a non-zero id), ordered by ID.</summary>
 		public static dolRecord<dorItemBase> Select(SqlDatabaseScope scope, rrTableQuery query, int id, string param, int dataLevel)
 		{
 			string columns = "ID, " + string.Join(", ", Columns(typeof(dorItemBase), dataLevel).Select(c => "[" + c + "]"));
