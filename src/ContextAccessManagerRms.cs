@@ -73,8 +73,12 @@ namespace MELDADEX.RMS.BO
 
 		internal void Logon(NetworkCredential credential)
 		{
+			dorCashiers cashier = doCashiers.Login(((IDatabaseContext)Context).Database.DefaultScope, credential.UserName, credential.Password);
+			if (cashier == null || (cashier.Password ?? "") != (credential.Password ?? ""))
+				throw new PermissionException(ResAppText.Text("ERR_LOGIN_USER"));
 			_credential = credential;
-			Logon(1, "abc", "abc", "123", true);
+			CashierPrivileges rights = new CashierPrivileges { Privileges = cashier.Privileges };
+			Logon(cashier.ID, cashier.Number, cashier.Name, cashier.EmailAddress, rights.Administrator_Rights || rights.Manager_Rights);
 		}
 
 		//Admin Login

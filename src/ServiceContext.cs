@@ -403,9 +403,10 @@ namespace MELDADEX.RMS.BO
 
 		internal void Login(WindowsIdentity identity, string token)
 		{
-			// The identity is required. Beyond that check, this overload performs the same login
-			// as the parameterless one.
+			// The identity is required and must be authenticated. Beyond that check, this overload
+			// performs the same login as the parameterless one.
 			if (identity == null) throw new ArgumentNullException("identity");
+			if (!identity.IsAuthenticated) throw new MELDADEX.APP.Core.PermissionException(RS.Text("ERR_LOGIN_USER"));
 
 			AccessManager = null;
 			m_proxy = null;

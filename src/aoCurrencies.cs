@@ -103,21 +103,21 @@ namespace MELDADEX.RMS.BO
 
 			dorCurrencies rec = dat.REC;
 
-			if (rec.RecState == MELDADEX.APP.DB.DataRecState.Added && string.IsNullOrEmpty(rec.Description.Trim()))
+			if (rec.RecState == MELDADEX.APP.DB.DataRecState.Added)
 			{
-				if (string.IsNullOrEmpty(rec.Description.Trim()))
+				if (string.IsNullOrWhiteSpace(rec.Description))
 					throw new MELDADEX.APP.Core.ValidationException(MELDADEX.APP.Common.ResAppText.ValueNotBlank(MELDADEX.RMS.Common.rhCurrencies.Field.Description));
 				rec.SetParam(1);
 			}
 
-			if (rec.RecState == MELDADEX.APP.DB.DataRecState.Added && string.IsNullOrEmpty(rec.Code.Trim()))
+			if (rec.RecState == MELDADEX.APP.DB.DataRecState.Added)
 			{
-				if (string.IsNullOrEmpty(rec.Code.Trim()))
+				if (string.IsNullOrWhiteSpace(rec.Code))
 					throw new MELDADEX.APP.Core.ValidationException(MELDADEX.APP.Common.ResAppText.ValueNotBlank(MELDADEX.RMS.Common.rhCurrencies.Field.Code));
 				rec.SetParam(1);
 			}
 
-			if (rec.GetParam(0))
+			if (rec.GetParam(1))
 			{
 				MELDADEX.APP.DB.Helper.TestUniqueCode(tsc, "Currency",
 					"Description", MELDADEX.RMS.Common.rhCurrencies.Field.Description,

@@ -117,15 +117,14 @@ namespace MELDADEX.RMS.BO
 
 			RMS.dorSchedule dor = doa.REC;
 			// A new record must have a Description. A blank one raises a validation error before
-			// anything is written.
-			if (dor.RecState == DataRecState.Insert &&
-				string.IsNullOrEmpty(dor.Description))
+			// anything is written; any other is tested for uniqueness below.
+			if (dor.RecState == DataRecState.Insert)
 			{
 				if (string.IsNullOrEmpty(dor.Description))
 					throw new MELDADEX.APP.Core.ValidationException(
 						ResAppText.ValueNotBlank(
 						rhSchedule.Field.Description));
-				dor.SetParam(1);
+				dor.SetParam(0);
 			}
 
 			// The uniqueness test on Description runs only when flag 0 of the record is set. The

@@ -110,8 +110,8 @@ namespace MELDADEX.RMS.BO
                 {
                     if (string.IsNullOrEmpty(rec.Description))
                         throw new ValidationException(ResAppText.ValueNotBlank(rhAccountType.Field.Description));
-                    rec.SetParam(1);
                 }
+                rec.SetParam(1);
             }
 
             // validate

@@ -75,7 +75,7 @@ namespace MELDADEX.RMS.BO
 		protected override void ObjectSynch(object dat, string key)
 		{
 			doaCashiers doa = ConvertExt.ObjectToClass<doaCashiers>(dat);
-			RecordInit(doa.REC);
+			SetDataAccessObject(doa);
 		}
 
 		/// <summary>
@@ -306,12 +306,13 @@ namespace MELDADEX.RMS.BO
 
 		public int checkUserHaveAdminRights(string connString)
 		{
-			SqlConnection conn = new SqlConnection(connString);
+			using SqlConnection conn = new SqlConnection(connString);
 			conn.Open();
 			
-			SqlCommand command = new SqlCommand("SELECT Privileges FROM Cashier", conn);
+			using SqlCommand command = new SqlCommand("SELECT Privileges FROM Cashier", conn);
 			DataTable table = new DataTable();
-			table.Load(command.ExecuteReader());
+			using (IDataReader reader = command.ExecuteReader())
+				table.Load(reader);
 
 			var isValid = 0;
 			if (table.Rows.Count > 0){

@@ -90,7 +90,7 @@ namespace MELDADEX.RMS.BO
             set
             {
                 REC.Description = value;
-                RegisterChange("Description");
+                RegisterChange(1, "Description");
             }
         }
         public Int32 DateDueType
@@ -429,16 +429,16 @@ namespace MELDADEX.RMS.BO
 
             dorCashiers rec = doa.REC;
 
-            if (rec.RecState == DataRecState.Added && string.IsNullOrEmpty(rec.Number))
+            if (rec.RecState == DataRecState.Added)
             {
-                if (string.IsNullOrEmpty(rec.Number.Trim()))
+                if (string.IsNullOrWhiteSpace(rec.Number))
                 {
                     throw new ValidationException(ResAppText.ValueNotBlank(rhCashiers.Field.Number));
                 }
-                rec.SetParam(1);
+                rec.SetParam(0);
             }
 
-            if (string.IsNullOrEmpty(rec.Name.Trim()))
+            if (string.IsNullOrWhiteSpace(rec.Name))
             {
                 throw new ValidationException(ResAppText.ValueNotBlank(rhCashiers.Field.Name));
             }
@@ -766,7 +766,7 @@ namespace MELDADEX.RMS.BO
         }
         public String LocaleID
         {
-            get { return REC.Password; }
+            get { return REC.LocaleID; }
         }
         public Decimal FloorLimit
         {

@@ -688,7 +688,7 @@ namespace MELDADEX.RMS.BO
 				REC.MessageCode = message.LookupCode;
 			}
 			NotifyChanges("MessageCode");
-			RegisterChange("MessageName");
+			RegisterChange("MessageID");
 		}
 
 		public decimal Price

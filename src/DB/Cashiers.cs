@@ -45,6 +45,7 @@ namespace MELDADEX.RMS.DB
 		public int POSTaskpad { get; set; }
 		public string POSCode { get; set; }
 		public string StoreManagerCode { get; set; }
+		public string LocaleID { get; set; }
 	}
 
 	public class dorCashiers : dorCashiersBase

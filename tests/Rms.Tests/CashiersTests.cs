@@ -55,6 +55,8 @@ namespace MELDADEX.RMS.Tests
 				ed.Update();
 				Assert.True(v.Resync() && e.Resync());
 				Assert.Equal("Cyril", v.Name);
+				s.Exec("UPDATE Cashier SET LocaleID = '1033' WHERE ID = @ID", "@ID", e.ID);
+				Assert.Equal("1033", borCashiers.Get(s.Context, e.ID, VM.Full).LocaleID);
 				Assert.True(e.PrivilegesOptions.Administrator_Rights);
 
 				borCashiersEdit cp = bo.Copy(e.ID, EM.Full);
@@ -90,12 +92,17 @@ namespace MELDADEX.RMS.Tests
 				borCashiersEdit n = bo.Init();
 				n.Name = "New";
 				Assert.Throws<ValidationException>(() => n.Update());
+				n.Number = null;
+				Assert.Throws<ValidationException>(() => n.Update());
 				n.Number = "100";
 				Assert.Throws<ValidationException>(() => n.Update());
+				Assert.Throws<ValidationException>(() => bo.Copy(1, EM.Full).Update());
 				borCashiersEdit ed = bo.Edit(1, EM.Base);
 				ed.CopyRecord(new recCashiersUpdate { Number = "100" });
 				Assert.Throws<ValidationException>(() => ed.Update());
 				ed.Name = "  ";
+				Assert.Throws<ValidationException>(() => ed.Update());
+				ed.Name = null;
 				Assert.Throws<ValidationException>(() => ed.Update());
 				Assert.Equal(1L, Value(s, "SELECT COUNT(*) FROM Cashier"));
 			}
@@ -203,8 +210,9 @@ namespace MELDADEX.RMS.Tests
 				Assert.True(access.IsDirect);
 				access.ChangePassword("old", "new");
 				Assert.Equal("new", cred.Password);
-				access.Logon(new NetworkCredential("x", "y"));
-				Assert.Equal(1, access.UserID);
+				Assert.Throws<PermissionException>(() => access.Logon(new NetworkCredential("100", "bad")));
+				access.Logon(new NetworkCredential("200", "pw"));
+				Assert.True(access.UserID == 2 && !access.IsAdmin);
 				access.Logon(true);
 				Assert.True(access.IsAdmin);
 				Assert.Equal(ResAppText.Text("ERR_INVALID_USER"), Assert.Throws<ValidationException>(() => access.ChangePassword("a", "b")).Message);

@@ -38,6 +38,8 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(new[] { 9, 9 }, new[] { v.GracePeriod, ed.GracePeriod });
 
 				var cp = bo.Copy(1, borAccountTypeEditMode.Full);
+				Assert.Throws<ValidationException>(() => cp.Update());
+				cp.Description = "Retail 3";
 				cp.Update();
 				Assert.Equal(4, cp.ID);
 
@@ -68,6 +70,11 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(2, lo.HQToStore(12));
 
 				Assert.Throws<ValidationException>(() => bo.Init().Update());
+				var d = bo.Init();
+				d.Description = "Export";
+				Assert.Throws<ValidationException>(() => d.Update());
+				ed.Description = "Export";
+				Assert.Throws<ValidationException>(() => ed.Update());
 				var nc = bo.Init();
 				nc.CopyRecord(new recAccountTypeUpdate { Description = "No code" });
 				nc.Update();
@@ -132,6 +139,9 @@ namespace MELDADEX.RMS.Tests
 				var e = bo.Init();
 				e.Code = "X";
 				Assert.Throws<ValidationException>(() => e.Update());
+				e.Description = null;
+				Assert.Throws<ValidationException>(() => e.Update());
+				Assert.Throws<ValidationException>(() => bo.Copy(1, borCurrenciesEditMode.Full).Update());
 				e = bo.Init();
 				e.Description = "Yen";
 				Assert.Throws<ValidationException>(() => e.Update());
@@ -140,6 +150,11 @@ namespace MELDADEX.RMS.Tests
 				Assert.Throws<ValidationException>(() => e.Update());
 				e = bo.Init();
 				e.CopyRecord(new recCurrenciesUpdate { Description = "Yen" });
+				Assert.Throws<ValidationException>(() => e.Update());
+				e = bo.Init();
+				e.Code = "JPY"; e.Description = "Yen";
+				e.Update();
+				e.Description = "Euro";
 				Assert.Throws<ValidationException>(() => e.Update());
 			}
 		}
@@ -169,6 +184,7 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(ScheduleIncrement.Increment60, ed.Increment);
 
 				var cp = bo.Copy(2, borScheduleEditMode.Full);
+				Assert.Throws<ValidationException>(() => cp.Update());
 				cp.Description = "Weekend 2";
 				cp.Update();
 				Assert.Equal(4, cp.ID);

@@ -43,7 +43,7 @@ namespace MELDADEX.RMS.BO.Rms.Setup
 		}
 
 		/// <summary>
-		/// Returns 0 for a zero or unmatched ID; the HT key depends on the choice made in Load.
+		/// Returns 0 for a zero or unmatched ID; the cashier is found by ID, whatever key HT uses.
 		/// </summary>
 		public int StoreToHQ(int ID)
 		{
@@ -51,9 +51,12 @@ namespace MELDADEX.RMS.BO.Rms.Setup
 			{
 				return 0;
 			}
-			if (base.HT.TryGetValue(ID, out var cashier))
+			foreach (lorCashier cashier in base.LS)
 			{
-				return cashier.HQID;
+				if (cashier.ID == ID)
+				{
+					return cashier.HQID;
+				}
 			}
 			return 0;
 		}
