@@ -1,867 +1,440 @@
 using System;
-using System.Linq;
-using MELDADEX.APP.BO;
-using MELDADEX.APP.Common;
-using MELDADEX.APP.Core;
-using MELDADEX.APP.Core.Shared.Contracts;
-using MELDADEX.APP.DB;
 using MELDADEX.RMS.DB;
-using MELDADEX.RMS.Common; 
+using MELDADEX.APP.BO;
+using MELDADEX.APP.DB;
+using MELDADEX.APP.Common;
+using System.Data.SqlClient;
+using System.Data;
+using MELDADEX.APP.Core.Shared.Models;
 
 namespace MELDADEX.RMS.BO
 {
-    public class borAccountTypeEdit : borBase<dorAccountType>, IRecordDelete, borAccountTypeBase
-    {
-        borAccountTypeEditMode mm;
-        boAccountType ox;
-        internal borAccountTypeEdit(boAccountType parent)
-        {
-            if (parent == null)
-                throw new ArgumentNullException("parent");
-
-            ox = parent;
-            mm = borAccountTypeEditMode.Full;
-            Init();
-
-            dorAccountType rec = new dorAccountType();
-            rec.RecState = DataRecState.Added;
-            this.RecordInit(rec);
-        }
-        internal borAccountTypeEdit(boAccountType parent, doaAccountType doa, borAccountTypeEditMode mode)
-        {
-            if (parent == null)
-                throw new ArgumentNullException("parent");
-            if (doa == null || doa.REC == null)
-                throw new ArgumentNullException("record");
-            ox = parent;
-            mm = mode;
-            Init();
-
-            RecordInit(doa);
-        }
-        private void Init()
-        {
-        }
-
-        internal void RecordInit(doaAccountType a)
-        {
-            this.RecordInit(a.REC);
-        }
-        protected override void ObjectSynch(object dat, string key)
-        {
-            doaAccountType a = ConvertExt.ObjectToClass<doaAccountType>(dat);
-            this.RecordInit(a.REC);
-        }
-        protected override object ObjectExtract(string key)
-        {
-            return new doaAccountType(RecordPack());
-        }
-        internal void Duplicate()
-        {
-            REC.ResetChanges(DataRecState.Added);
-            REC.ID = 0;
-        }
-        #region Record access 
-
-        public borAccountTypeEditMode Mode
-        {
-            get { return mm; }
-        }
-        internal boAccountType X
-        {
-            get { return ox; }
-        }
-        public override bool HasChanges()
-        {
-            return base.HasChanges();
-        }
-
-        protected override void RecordBuild()
-        {
-        }
-
-        public override int ID
-        {
-            get { return REC.ID; }
-        }
-        public String Description
-        {
-            get { return REC.Description; }
-            set
-            {
-                REC.Description = value;
-                RegisterChange(1, "Description");
-            }
-        }
-        public Int32 DateDueType
-        {
-            get { return REC.DateDueType; }
-            set
-            {
-                REC.DateDueType = value;
-                RegisterChange(0, "DateDueType");
-            }
-        }
-        public Int32 GracePeriod
-        {
-            get { return REC.GracePeriod; }
-            set
-            {
-                REC.GracePeriod = value;
-                RegisterChange("GracePeriod");
-            }
-        }
-        public Decimal MinimumFinanceCharge
-        {
-            get { return REC.MinimumFinanceCharge; }
-            set
-            {
-                REC.MinimumFinanceCharge = value;
-                RegisterChange(0, "MinimumFinanceCharge");
-            }
-        }
-        public Decimal AnnualInterestRate
-        {
-            get { return REC.AnnualInterestRate; }
-            set
-            {
-                REC.AnnualInterestRate = value;
-                RegisterChange(0, "AnnualInterestRate");
-            }
-        }
-        public Int32 ApplyFinanceChargesOnFinanceCharges
-        {
-            get { return REC.ApplyFinanceChargesOnFinanceCharges; }
-            set
-            {
-                REC.ApplyFinanceChargesOnFinanceCharges = value;
-                RegisterChange(0, "ApplyFinanceChargesOnFinanceCharges");
-            }
-        }
-        public Decimal MinimumPayment
-        {
-            get { return REC.MinimumPayment; }
-            set
-            {
-                REC.MinimumPayment = value;
-                RegisterChange(0, "MinimumPayment");
-            }
-        }
-        public String Code
-        {
-            get { return REC.Code; }
-            set
-            {
-                REC.Code = value;
-                RegisterChange(0, "Code");
-            }
-        }
-        public Int32 HQID
-        {
-            get { return REC.HQID; }
-            
-        }
-        protected override bool EnableFieldChange
-        {
-            get
-            {
-                return true;
-            }
-        }
-        
-        protected override void RecordBeforeUpdate()
-        {
-           
-        }
-        public void Update()
-        {
-            X.Update(this);
-        }
-        public void Delete()
-        {
-            X.Delete(this);
-        }
-        public bool Resync()
-        {
-            return X.Resync(this);
-        }
-        #endregion
-
-        #region Extended Operations
-
-        public IAccountTypeRecord GetRecord()
-        {
-            return REC.GetRecord();
-        }
-
-        public void CopyRecord(recAccountTypeUpdate rec)
-        {
-            if (rec == null)
-                throw new ArgumentNullException("rec");
-
-            if (REC.RecState == DataRecState.Added)
-            {
-                CopyRecordToNew(rec);
-            }
-            else
-            {
-                CopyRecordToExisting(rec);
-            }
-        }
-
-        private void CopyRecordToExisting(recAccountTypeUpdate rec)
-        {
-            if(this.Description != rec.Description)
-                this.Description = rec.Description;
-
-            if(this.DateDueType != rec.DateDueType)
-                this.DateDueType = rec.DateDueType;
-
-            if(this.GracePeriod != rec.GracePeriod)
-                this.GracePeriod = rec.GracePeriod; 
-
-            if(this.MinimumFinanceCharge != rec.MinimumFinanceCharge)
-                this.MinimumFinanceCharge = rec.MinimumFinanceCharge;
-
-            if(this.AnnualInterestRate != rec.AnnualInterestRate)
-                this.AnnualInterestRate = rec.AnnualInterestRate; 
-
-            if(this.ApplyFinanceChargesOnFinanceCharges != rec.ApplyFinanceChargesOnFinanceCharges)
-                this.ApplyFinanceChargesOnFinanceCharges = rec.ApplyFinanceChargesOnFinanceCharges; 
-
-            if(this.MinimumPayment != rec.MinimumPayment)
-                this.MinimumPayment = rec.MinimumPayment; 
-
-            if(this.Code != rec.Code)
-                this.Code = rec.Code; 
-        }
-
-        private void CopyRecordToNew(recAccountTypeUpdate rec)
-        {
-            if (string.IsNullOrEmpty(rec.Description) == false)
-                this.Description = rec.Description;
-
-            REC.DateDueType = rec.DateDueType; 
-
-            REC.GracePeriod = rec.GracePeriod; 
-            REC.MinimumFinanceCharge = rec.MinimumFinanceCharge;
-            REC.AnnualInterestRate = rec.AnnualInterestRate; 
-            REC.ApplyFinanceChargesOnFinanceCharges = rec.ApplyFinanceChargesOnFinanceCharges;
-            REC.MinimumPayment = rec.MinimumPayment;
-            REC.Code = rec.Code;
-            REC.HQID = rec.HQID; 
-            
-            RegisterChange((string)null); 
-
-        }
-
-
-        #endregion
-
-        #region Analytics
-
-        public static borAccountTypeEdit Edit(IBusinessContext ctx, Int32 ID, borAccountTypeEditMode mode)
-        {
-            return ((boAccountType)ObjectFactory.GetObject(typeof(boAccountType), ctx)).Edit(ID, mode);
-        }
-        #endregion
-    }
-
-    public class boAccountTypeList : boListView<borAccountTypeList, dorAccountTypeBase, aoAccountType>
-    {
-        public readonly ContextHelper CH;
-
-        public boAccountTypeList(IBusinessContext ctx)
-            : base(ctx)
-        {
-            CH = new ContextHelper(Context);
-        }
-
-        public override bool AccessOK(AccessTokenType access)
-        {
-            return true; 
-        }
-        protected override rrTable GetTable()
-        {
-            return tsAccountType.Build(Context); 
-        }
-        protected override borAccountTypeList CreateRec(dorAccountTypeBase dor)
-        {
-            return new borAccountTypeList(this, dor);
-        }        
-    }
-    public class borAccountTypeView : borBaseRO<dorAccountTypeBase>, borAccountTypeBase
-    {
-        internal borAccountTypeView(dorAccountTypeBase rec)
-        {
-            RecordInit(rec);
-        }
-        public override int ID
-        {
-            get { return REC.ID; }
-        }
-        #region Rec Access
-        public String Description
-        {
-            get { return REC.Description; }
-        }
-        public Int32 DateDueType
-        {
-            get { return REC.DateDueType; }
-        }
-        public Int32 GracePeriod
-        {
-            get { return REC.GracePeriod; }
-        }
-        public Decimal MinimumFinanceCharge
-        {
-            get { return REC.MinimumFinanceCharge; }
-        }
-        public Decimal AnnualInterestRate
-        {
-            get { return REC.AnnualInterestRate; }
-        }
-        public Int32 ApplyFinanceChargesOnFinanceCharges
-        {
-            get { return REC.ApplyFinanceChargesOnFinanceCharges; }
-        }
-        public Decimal MinimumPayment
-        {
-            get { return REC.MinimumPayment; }
-        }
-        public String Code
-        {
-            get { return REC.Code; }
-        }
-        public int HQID
-        {
-            get { return REC.HQID; }
-        }
-        #endregion
-    }
-    public class borAccountTypeList : borAccountTypeView, IRecordDelete, IRecordResync
-    {
-        boAccountTypeList ox;
-        internal borAccountTypeList(boAccountTypeList parent, dorAccountTypeBase rec)
-            : base(rec)
-        {
-            if (parent == null)
-                throw new ArgumentNullException("parent");
-            ox = parent;
-        }
-        public void Delete()
-        {
-            ox.Delete(this);
-        }
-        public bool Resync()
-        {
-            return ox.Resync(this);
-        }
-    }
-    public class aoCashiers : aoBase, IActionSelect, IActionGet, IActionPost
-    {
-        public aoCashiers(ISessionContext ctx)
-            : base(ctx)
-        {
-        }
-        public object Select(object query, object rec, string key, string param)
-        {
-            return doCashiersList.Get(DefaultScope, (rrTableQuery)query, ParamEncoder.DecodeKey(key), param); 
-        }
-        public object Get(string key, string param)
-        {
-            SqlDatabaseScope db = DefaultScope;
-            int ID;
-            string codeVal;
-            int? kk = ParamEncoder.EvaluateKey(key, out codeVal);
-            if (kk == null)
-            {
-                ID = ParamEncoder.DecodeKey(codeVal);
-            }
-            else
-            {
-                switch (kk.Value)
-                {
-                    case 0:
-                        ID = Helper.FindRecordKeyExact(db, "Cashier", "ID", codeVal, "Number");
-                        break;
-                    case 1:
-                        ID = Helper.FindRecordKeyLoose(db, "Cashier", "ID", codeVal, "Number");
-                        break;
-                    default:
-                        ID = 0;
-                        break;
-                }
-            }
-
-            if (ID == 0)
-                return null;
-
-            dorCashiers rec = DataAccess<doCashiers>().Get(db, ID);
-
-            if (rec == null)
-                return null; 
-
-            return new doaCashiers(rec); 
-        }
-        public object Post(object rec, string key, string param)
-        {
-            if (rec == null)
-                throw new ArgumentNullException("record"); 
-            doaCashiers @new = null;
-            using (SqlDatabaseScope db = BeginTran())
-            {
-                if (string.IsNullOrEmpty(key))
-                    @new = Post(db, (doaCashiers)rec);
-                else
-                    Post(db, (dorCashiersBase)rec);
-                db.Commit();
-            }
-            return @new; 
-        }
-
-        internal doaCashiers Post(SqlDatabaseScope db, doaCashiers doa) {
-
-            if (doa == null || doa.REC == null)
-                throw new ArgumentNullException("record");
-
-            boCashiers bx = new boCashiers(Context);
-
-            dorCashiers rec = doa.REC;
-
-            if (rec.RecState == DataRecState.Added)
-            {
-                if (string.IsNullOrWhiteSpace(rec.Number))
-                {
-                    throw new ValidationException(ResAppText.ValueNotBlank(rhCashiers.Field.Number));
-                }
-                rec.SetParam(0);
-            }
-
-            if (string.IsNullOrWhiteSpace(rec.Name))
-            {
-                throw new ValidationException(ResAppText.ValueNotBlank(rhCashiers.Field.Name));
-            }
-            rec.SetParam(1);
-            
-            if (rec.GetParam(0))
-                Helper.TestUniqueCode(db, "Cashier", "Number", rhCashiers.Field.Number, rec.Number, rec.ID);
-
-
-            DataAccess<doCashiers>().Update(db, doa);
-
-  
-            return doa;
-        }
-        private void Post(SqlDatabaseScope db, dorCashiersBase rec)
-        {
-            DataAccess<doCashiers>().Delete(db, rec);
-        }
-    }
-    public class boCashiers : boBaseRecord<borCashiersEdit, dorCashiers, aoCashiers>
-    {
-        public readonly ContextHelper CH;
-
-        public boCashiers(IBusinessContext ctx)
-            : base(ctx)
-        {
-            CH = new ContextHelper(Context);
-        }
-
-        public override bool AccessOK(AccessTokenType access)
-        {
-            return true; 
-        }
-        #region Access Methods
-
-        public borCashiers Get(Int32 ID, borCashiersViewMode mode)
-        {
-            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), Signature(mode)), mode);
-        }
-        public borCashiers Get(String key, bool exact, borCashiersViewMode mode)
-        {
-            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(key, exact), Signature(mode)), mode);
-        }
-        internal borCashiers GetCore(doaCashiers doa, borCashiersViewMode A)
-        {
-            if (doa == null || doa.REC == null)
-                return null; 
-            return new borCashiers(this, doa, A);
-        }
-
-        public borCashiersEdit Init()
-        {
-            return new borCashiersEdit(this);
-        }
-
-
-        public borCashiersEdit Copy(Int32 ID, borCashiersEditMode mode)
-        {
-            borCashiersEdit bor = Edit(ID, mode);
-            if (bor == null)
-                return bor;
-            bor.ResetChanges();
-            return bor;
-        }
-
-        public borCashiersEdit Edit(Int32 ID, borCashiersEditMode mode)
-        {
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), Signature(mode));
-            if (doa == null || doa.REC == null)
-                return null;
-
-            return new borCashiersEdit(this, doa, mode);
-        }
-        internal bool ResyncCore(borCashiers obj)
-        {
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), Signature(obj.d_));
-            if (doa == null || doa.REC == null)
-                return false;
-
-            obj.RecordInit(doa);
-            return true;
-        }
-        internal bool ResyncCore(borCashiersEdit obj)
-        {
-            if (!ValidateResync(obj))
-                return false;
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), Signature(obj.Mode));
-            if (doa == null || doa.REC == null)
-                return false;
-
-            obj.SetDataAccessObject(doa);
-            return true;
-        }
-        internal void UpdateCore(borCashiersEdit obj)
-        {
-            base.UpdateCore(obj);
-        }
-        internal void DeleteCore(borCashiersEdit obj)
-        {
-            base.DeleteCore(obj); 
-        }
-        internal doaCashiers ExtractCore(borCashiersEdit obj)
-        {
-            return (doaCashiers)base.ExtractCore(obj, true, null);
-        }
-        
-
-        private String Signature(borCashiersViewMode A)
-        {
-            String st = "V";
-            switch (A)
-            {
-                case borCashiersViewMode.Full:
-                    st += "F";
-                    break;
-                default:
-                    break;
-            }
-            return st;
-        }
-        private String Signature(borCashiersEditMode A)
-        {
-            String st = "E";
-            switch (A)
-            {
-                case borCashiersEditMode.Full:
-                    st += "F";
-                    break;
-                default:
-                    break;
-            }
-            return st;
-        }
-
-        #endregion        
-
-        #region Checking Conditions
-
-        /// <summary>
-        /// This method checks whether password length is less than given length.
-        /// </summary>
-        /// <param name="Password">Pass New password</param>
-        /// <param name="Total_PasswordLength">Pass length of password</param>
-        /// <returns>If length of password is less than given length returns TRUE else returns FALSE</returns>
-        public bool Check_PasswordLength(string Password,int Total_PasswordLength)
-        {
-            try
-            {
-                if ((Password).Count() < Total_PasswordLength)
-                {
-                    return true;
-                }
-            }
-            catch { }
-            return false;
-        }
-        /// <summary>
-        /// This method checks whether password has fewer capital letters than given count.
-        /// </summary>
-        /// <param name="Password">Pass New password</param>
-        /// <param name="Total_Uppercase">Pass required number of capital letters</param>
-        /// <returns>If capital letters are fewer than given count returns TRUE else returns FALSE</returns>
-        public bool Check_Uppercase(string Password, int Total_Uppercase)
-        {
-            try
-            {
-                if ((Password).Count(char.IsUpper) < Total_Uppercase)
-                {
-                    return true;
-                }
-            }
-            catch { }
-
-            return false;
-        }
-        /// <summary>
-        /// This method checks whether password has fewer numeric digits than given count.
-        /// </summary>
-        /// <param name="Password">Pass New password</param>
-        /// <param name="Total_NumricDigit">Pass Number of Numaric digit of password</param>
-        /// <returns>If Numaric digits are fewer than given count returns TRUE else returns FALSE</returns>
-        public bool Check_Digit(string Password, int Total_NumricDigit)
-        {
-            try
-            {
-                if ((Password).Count(char.IsNumber) < Total_NumricDigit)
-                {
-                    return true;
-                }
-            }
-            catch { }
-
-            return false;
-        }
-        /// <summary>
-        /// This method checks whether password has fewer special characters than given count.
-        /// </summary>
-        /// <param name="Password">Pass New password</param>
-        /// <param name="Total_SpecialCharacter">Pass Number of SpecialCharacter of password</param>
-        /// <returns>If SpecialCharacter are fewer than given count returns TRUE else returns FALSE</returns>
-        public bool Check_SpecialCharatcter(string Password, int Total_SpecialCharacter)
-        {
-            try
-            {
-                if ((Password).Count(value => !char.IsLetterOrDigit(value)) < Total_SpecialCharacter)
-                {
-                    return true;
-                }
-            }
-            catch { }
-
-            return false;
-        }
-
-
-
-        public bool CheckValidManagerRights(IDatabaseContext dbctx, borCashiersEdit currentCashier)
-        {
-            int i;
-            dorCashiers mhCashiers;
-
-            if (doCashiers.HasFullAccessRoleAssigned(dbctx.Database.DefaultScope, currentCashier.ID) == true)
-            {
-                return true;
-            }
-
-            dorCashiers[] UnAssignedManagerRightsEmp = doCashiers.GetManagerRoleNotAssignedCashiers(dbctx.Database.DefaultScope);
-
-            int ManagerRightsCount = 0;
-
-            for (i = 0; i < UnAssignedManagerRightsEmp.Length ; i++ )
-            {
-                mhCashiers = UnAssignedManagerRightsEmp[i];
-                if (CheckValueExitInIntegerArray(9, mhCashiers.Privileges) ||
-                    CheckValueExitInIntegerArray(16, mhCashiers.Privileges))
-                {                    
-                        ManagerRightsCount += 1;
-                }
-
-                if (ManagerRightsCount > 1)
-                {
-                    return true;
-                }
-            }
-            if (ManagerRightsCount == 0)
-            {
-                return false;
-            }
-            else if (ManagerRightsCount == 1)
-            {
-                if (currentCashier.PrivilegesOptions.Manager_Rights == true || currentCashier.PrivilegesOptions.Administrator_Rights == true)
-                {
-                    return false;
-                }                
-            }
-            return true;
-        }
-        private bool CheckValueExitInIntegerArray(int check, int CashierPrivileges)
-        {
-            
-            string Value = Convert.ToString(CashierPrivileges, 2);
-
-            if (string.IsNullOrEmpty(Value)==true)
-                return false;
-            if(Value.Length < check)
-                return false ;
-
-            if (Value.Substring(Value.Length - check, 1) == "1")
-                return true;
-            
-            
-            return false;
-        }
-        #endregion
-        
-    }
-    public class borCashiers : borBaseRO<dorCashiers>, borCashiersBase
-    {
-        borCashiersViewMode m_Mode;
-        boCashiers m_BusObj;
-
-        internal borCashiers(boCashiers parent, doaCashiers doa, borCashiersViewMode mode)
-        {
-            if (parent == null)
-                throw new ArgumentNullException("parent");
-            if (doa == null || doa.REC == null)
-                throw new ArgumentNullException("record");
-            m_BusObj = parent;
-            m_Mode = mode;
-
-            RecordInit(doa);
-        }
-        internal void RecordInit(doaCashiers a)
-        {
-            this.RecordInit(a.REC);
-        }
-        internal borCashiersViewMode d_
-        {
-            get { return m_Mode; }
-        }
-        public override int ID
-        {
-            get { return REC.ID; }
-        }
-        #region Rec Access
-        public Int32 HQID
-        {
-            get { return REC.HQID; }
-        }
-        public DateTime LastUpdated
-        {
-            get { return REC.LastUpdated; }
-        }
-        public String Number
-        {
-            get { return REC.Number; }
-        }
-        public Int32 StoreID
-        {
-            get { return REC.StoreID; }
-        }
-        public String Name
-        {
-            get { return REC.Name; }
-        }
-        public String LocaleID
-        {
-            get { return REC.LocaleID; }
-        }
-        public Decimal FloorLimit
-        {
-            get { return REC.FloorLimit; }
-        }
-        public Decimal ReturnLimit
-        {
-            get { return REC.ReturnLimit; }
-        }
-        public DrawerNumber CashDrawerNumber
-        {
-            get { return REC.CashDrawerNumber; }
-        }
-        public Int32 SecurityLevel
-        {
-            get { return REC.SecurityLevel; }
-        }
-        public Int32 Privileges
-        {
-            get { return REC.Privileges; }
-        }
-        public String EmailAddress
-        {
-            get { return REC.EmailAddress; }
-        }
-        public Int32 FailedLogonAttempts
-        {
-            get { return REC.FailedLogonAttempts; }
-
-        }
-        public Decimal MaxOverShortAmount
-        {
-            get { return REC.MaxOverShortAmount; }
-        }
-
-        public Decimal MaxOverShortPercent
-        {
-            get { return REC.MaxOverShortPercent; }
-        }
-
-        public Int32 OverShortLimitType
-        {
-            get { return REC.OverShortLimitType; }
-        }
-
-        public String Telephone
-        {
-            get { return REC.Telephone; }
-        }
-
-        public DateTime? PasswordChangedDate
-        {
-            get { return REC.PasswordChangedDate; }
-
-        }
-        public Boolean PasswordResetFlag
-        {
-            get { return REC.PasswordResetFlag; }
-        }
-
-        public Boolean Inactive
-        {
-            get { return REC.Inactive; }
-        }
-
-        public Int32 POSTaskpad
-        {
-            get { return REC.POSTaskpad; }
-        }
-        
-
-        #endregion
-
-        #region Extended Operation
-
-        public bool Resync()
-        {
-            return m_BusObj.ResyncCore(this);
-        }
-        public ICashier GetRecord()
-        {
-            return REC.GetRecord();
-        }
-
-        #endregion
-
-        #region Analytics
-        public static borCashiers Get(IBusinessContext ctx, Int32 ID, borCashiersViewMode mode)
-        {
-            return ((boCashiers)ObjectFactory.GetObject(typeof(boCashiers), ctx)).Get(ID, mode);
-        }
-        public static borCashiers Get(IBusinessContext ctx, String key, bool exact, borCashiersViewMode mode)
-        {
-            return ((boCashiers)ObjectFactory.GetObject(typeof(boCashiers), ctx)).Get(key, exact, mode);
-        }
-        #endregion
-    }
+	/// <summary>
+	/// Provides business rules and data logic for cashiers.
+	/// </summary>
+	public class borCashiersEdit : borBase<dorCashiers>, IRecordDelete, borCashiersBase
+	{
+		/// <summary>
+		/// ctor
+		/// </summary>
+		internal borCashiersEdit(boCashiers parent)
+		{
+			if (parent == null) throw new ArgumentNullException("parent");
+
+			_parent = parent;
+			_mode = borCashiersEditMode.Full;
+
+			InitRuleMaps();
+
+			dorCashiers dor = new dorCashiers();
+			dor.RecState = DataRecState.Added;
+			RecordInit(dor);
+		}
+
+		/// <summary>
+		/// ctor
+		/// </summary>
+		internal borCashiersEdit(boCashiers parent, doaCashiers doa, borCashiersEditMode mode)
+		{
+			if (parent == null) throw new ArgumentNullException("parent");
+			if (doa == null || doa.REC == null) throw new ArgumentNullException("record");
+
+			_parent = parent;
+			_mode = mode;
+
+			InitRuleMaps();
+
+			SetDataAccessObject(doa);
+		}
+
+		CashierPrivileges _cashierPrivileges = new CashierPrivileges();
+
+		/// <summary>
+		/// Initialize data access maps from database to object fields
+		/// </summary>
+		private void InitRuleMaps()
+		{
+
+		}
+
+		/// <summary>
+		/// Sets the data access object.
+		/// </summary>
+		/// <param name="doa">The DOA.</param>
+		internal void SetDataAccessObject(doaCashiers doa)
+		{
+			RecordInit(doa.REC);
+			_cashierPrivileges.Privileges = doa.REC.Privileges;
+		}
+
+		/// <summary>
+		/// Copies properties from source object into this object.
+		/// </summary>
+		/// <param name="dat">The source object.</param>
+		/// <param name="key">The synch key, if required.</param>
+		protected override void ObjectSynch(object dat, string key)
+		{
+			doaCashiers doa = ConvertExt.ObjectToClass<doaCashiers>(dat);
+			SetDataAccessObject(doa);
+		}
+
+		/// <summary>
+		/// Creates a copy object from this object.
+		/// </summary>
+		/// <param name="key">The synch key, if required.</param>
+		/// <returns>The cosned object.</returns>
+		protected override object ObjectExtract(string key)
+		{
+			return new doaCashiers(RecordPack());
+		}
+
+		/// <summary>
+		/// Resets the record state.
+		/// </summary>
+		internal void ResetChanges()
+		{
+			REC.ResetChanges(DataRecState.Added);
+			REC.ID = 0;
+		}
+
+		public CashierPrivileges PrivilegesOptions => _cashierPrivileges;
+
+		/// <summary>
+		/// Gets the edit mode.
+		/// </summary>
+		public borCashiersEditMode Mode
+		{
+			get { return _mode; }
+		}
+		borCashiersEditMode _mode;
+
+		/// <summary>
+		/// Gets the parent business object.
+		/// </summary>
+		internal boCashiers ThisParent
+		{
+			get { return _parent; }
+		}
+		boCashiers _parent;
+
+		/// <summary>
+		/// Indicates whether this instance HAS CHANGES.
+		/// </summary>
+		public override bool HasChanges()
+		{
+			return base.HasChanges();
+		}
+
+		/// <summary>
+		/// RecordBuild
+		/// </summary>
+		protected override void RecordBuild()
+		{
+
+		}
+
+		#region Fields
+
+		public override int ID => REC.ID;
+
+		public int HQID
+		{
+			get { return REC.HQID; }
+		}
+
+		public DateTime LastUpdated
+		{
+			get { return REC.LastUpdated; }
+		}
+
+		public string Number
+		{
+			get { return REC.Number; }
+			set { REC.Number = value; RegisterChange("Number"); }
+		}
+
+		public int StoreID
+		{
+			get { return REC.StoreID; }
+		}
+
+		public string Name
+		{
+			get { return REC.Name; }
+			set { REC.Name = value; RegisterChange(0, "Name"); }
+		}
+
+		public string Password
+		{
+			get { return REC.Password; }
+			set { REC.Password = value; RegisterChange(0, "Password"); }
+		}
+
+		public decimal FloorLimit
+		{
+			get { return REC.FloorLimit; }
+			set { REC.FloorLimit = value; RegisterChange(0, "FloorLimit"); }
+		}
+
+		public decimal ReturnLimit
+		{
+			get { return REC.ReturnLimit; }
+			set { REC.ReturnLimit = value; RegisterChange(0, "ReturnLimit"); }
+		}
+
+		public MELDADEX.APP.Core.Shared.Contracts.DrawerNumber CashDrawerNumber
+		{
+			get { return REC.CashDrawerNumber; }
+			set { REC.CashDrawerNumber = value; RegisterChange(0, "CashDrawerNumber"); }
+		}
+
+		public int SecurityLevel
+		{
+			get { return REC.SecurityLevel; }
+			set { REC.SecurityLevel = value; RegisterChange(0, "SecurityLevel"); }
+		}
+
+		public string EmailAddress
+		{
+			get { return REC.EmailAddress; }
+			set { REC.EmailAddress = value; RegisterChange(0, "EmailAddress"); }
+		}
+
+		public int FailedLogonAttempts
+		{
+			get { return REC.FailedLogonAttempts; }
+			set { REC.FailedLogonAttempts = value; }
+		}
+
+		public decimal MaxOverShortAmount
+		{
+			get { return REC.MaxOverShortAmount; }
+			set { REC.MaxOverShortAmount = value; RegisterChange("MaxOverShortAmount"); }
+		}
+
+		public decimal MaxOverShortPercent
+		{
+			get { return REC.MaxOverShortPercent; }
+			set { REC.MaxOverShortPercent = value; RegisterChange("MaxOverShortPercent"); }
+		}
+
+		public int OverShortLimitType
+		{
+			get { return REC.OverShortLimitType; }
+			set { REC.OverShortLimitType = value; RegisterChange(0, "OverShortLimitType"); }
+		}
+
+		public string Telephone
+		{
+			get { return REC.Telephone; }
+			set { REC.Telephone = value; RegisterChange(0, "Telephone"); }
+		}
+
+		public int LoginRoleID
+		{
+			get => REC.LoginRoleID;
+			set { REC.LoginRoleID = value; RegisterChange(0, "LoginRoleID"); }
+		}
+
+		public int POSRoleID
+		{
+			get => REC.POSRoleID;
+			set { REC.POSRoleID = value; RegisterChange(0, "POSRoleID"); }
+		}
+
+		public string POSRoleCode
+		{
+			get => REC.POSCode;
+			set { REC.POSCode = value; RegisterChange(0, "POSRoleID"); }
+		}
+
+		public int StoreManagerID
+		{
+			get => REC.StoreManagerID;
+			set { REC.StoreManagerID = value; RegisterChange(0, "StoreManagerID"); }
+		}
+
+		public string StoreManagerCode
+		{
+			get => REC.StoreManagerCode;
+			set { REC.StoreManagerCode = value; RegisterChange(0, "StoreManagerCode"); }
+		}
+
+		public DateTime? PasswordChangedDate
+		{
+			get => REC.PasswordChangedDate;
+			set { REC.PasswordChangedDate = value; RegisterChange(0, "PasswordChangedDate"); }
+		}
+
+		public bool PasswordResetFlag
+		{
+			get => REC.PasswordResetFlag;
+			set { REC.PasswordResetFlag = value; RegisterChange(0, "PasswordResetFlag"); }
+		}
+		
+
+		public bool Inactive
+		{
+			get { return REC.Inactive; }
+			set { REC.Inactive = value; RegisterChange(0, "Inactive"); }
+		}
+
+		public int Privileges
+		{
+			get => REC.Privileges;
+			set { REC.Privileges = value; _cashierPrivileges.Privileges = Privileges; RegisterChange(0, "Privileges"); }
+		}
+
+		public int POSTaskpad
+		{
+			get { return REC.POSTaskpad; }
+			set { REC.POSTaskpad = value; RegisterChange(0, "POSTaskpad"); }
+		}
+
+		public string TaskpadName
+		{
+			get { return REC.TaskpadName; }
+			set { REC.TaskpadName = value; RegisterChange(0, "TaskpadName"); }
+		}
+
+		private string DecimalToBinary(int number)
+		{
+			string res = Convert.ToString(number, 2);
+			return res;
+		} 
+
+
+		public int checkUserHaveAdminRights(string connString)
+		{
+			using SqlConnection conn = new SqlConnection(connString);
+			conn.Open();
+			
+			using SqlCommand command = new SqlCommand("SELECT Privileges FROM Cashier", conn);
+			DataTable table = new DataTable();
+			using (IDataReader reader = command.ExecuteReader())
+				table.Load(reader);
+
+			var isValid = 0;
+			if (table.Rows.Count > 0){
+
+				foreach(DataRow row in table.Rows){
+
+					var privilege = Convert.ToInt32(row["Privileges"]);
+					var binaryPrivilege = DecimalToBinary(privilege);
+
+					if(16 <= binaryPrivilege.Length){
+						isValid = isValid + 1;
+					}
+				}
+			} 
+			return isValid;
+		}
+		#endregion
+
+		protected override bool EnableFieldChange => true;
+
+		/// <summary>
+		/// Prepares the record for update.
+		/// </summary>
+		protected override void RecordBeforeUpdate()
+		{
+
+		}
+
+		#region Parent Wrappers
+
+		/// <summary>
+		/// Inserts or updates the current record (via parent business object) then re-synchs with the returned record.
+		/// </summary>
+		public void Update()
+		{
+			_parent.UpdateCore(this);
+		}
+
+		/// <summary>
+		/// Deletes the current record (via parent business object).
+		/// </summary>
+		public void Delete()
+		{
+			_parent.DeleteCore(this);
+		}
+		/// <summary>
+		/// Re-gets this current record (via parent business object).
+		/// </summary>
+		/// <returns>The refreshed record.</returns>
+		public bool Resync()
+		{
+			return _parent.ResyncCore(this);
+		}
+
+		#endregion
+		public MELDADEX.APP.Core.Shared.Contracts.ICashier GetRecord()
+		{
+			return REC.GetRecord();
+		}
+
+		public void CopyRecord(recCashiersUpdate rec)
+		{
+			if (rec == null) throw new ArgumentNullException("rec");
+
+			if (REC.RecState != DataRecState.Added)
+				RecordUpdate(rec);
+			else
+				RecordInsert(rec);
+		}
+
+		private void RecordUpdate(recCashiersUpdate rec)
+		{
+			if (Number != rec.Number) Number = rec.Number;
+			if (Name != rec.Name) Name = rec.Name;
+			if (Password != rec.Password) Password = rec.Password;
+			if (FloorLimit != rec.FloorLimit) FloorLimit = rec.FloorLimit;
+			if (ReturnLimit != rec.ReturnLimit) ReturnLimit = rec.ReturnLimit;
+			if (EmailAddress != rec.EmailAddress) EmailAddress = rec.EmailAddress;
+			if (MaxOverShortAmount != rec.MaxOverShortAmount) MaxOverShortAmount = rec.MaxOverShortAmount;
+			if (MaxOverShortPercent != rec.MaxOverShortPercent) MaxOverShortPercent = rec.MaxOverShortPercent;
+			if (Telephone != rec.Telephone) Telephone = rec.Telephone;
+			if (Privileges != rec.Privileges) Privileges = rec.Privileges;
+			if (POSTaskpad != Convert.ToInt32(rec.POSTaskpad)) POSTaskpad = Convert.ToInt32(rec.POSTaskpad);
+		}
+
+		private void RecordInsert(recCashiersUpdate rec)
+		{
+			REC.HQID = rec.HQID;
+			REC.LastUpdated = rec.LastUpdated;
+			if (!string.IsNullOrEmpty(rec.Number)) Number = rec.Number;
+			REC.StoreID = rec.StoreID;
+			if (!string.IsNullOrEmpty(rec.Name)) Name = rec.Name;
+			if (!string.IsNullOrEmpty(rec.Password)) Password = rec.Password;
+			REC.FloorLimit = rec.FloorLimit;
+			REC.ReturnLimit = rec.ReturnLimit;
+			REC.CashDrawerNumber = rec.CashDrawerNumber;
+			REC.SecurityLevel = rec.SecurityLevel;
+
+			REC.Privileges = rec.Privileges;
+			if (!string.IsNullOrEmpty(rec.EmailAddress)) EmailAddress = rec.EmailAddress;
+			REC.FailedLogonAttempts = rec.FailedLogonAttempts;
+			REC.MaxOverShortAmount = rec.MaxOverShortAmount;
+			REC.MaxOverShortPercent = rec.MaxOverShortPercent;
+			REC.OverShortLimitType = rec.OverShortLimitType;
+			if (!string.IsNullOrEmpty(rec.Telephone)) Telephone = rec.Telephone;
+			REC.PasswordChangedDate = rec.PasswordChangedDate;
+			REC.PasswordResetFlag = rec.PasswordResetFlag;
+			REC.Inactive = rec.Inactive;
+
+			REC.POSTaskpad = rec.POSTaskpad;
+			REC.POSCode = rec.POSCode;
+			REC.StoreManagerCode = rec.StoreManagerCode;
+
+			RegisterChange((string)null);
+		}
+
+		#region borCashiersEditMode (Factory)
+		public static borCashiersEdit Edit(IBusinessContext ctx, int ID, borCashiersEditMode mode)
+		{
+			boCashiers bo = (boCashiers)ObjectFactory.GetObject(typeof(boCashiers), ctx);
+			return bo.Edit(ID, mode);
+		}
+		#endregion
+	}
 }
