@@ -118,7 +118,7 @@ namespace MELDADEX.RMS.BO
 			RMS.dorSchedule dor = doa.REC;
 			// A new record must have a Description. A blank one raises a validation error before
 			// anything is written; any other is tested for uniqueness below.
-			if (dor.RecState == DataRecState.Insert)
+			if (dor.RecState == DataRecState.Added)
 			{
 				if (string.IsNullOrEmpty(dor.Description))
 					throw new MELDADEX.APP.Core.ValidationException(

@@ -104,7 +104,7 @@ namespace MELDADEX.RMS.BO
 
             // new record validation
 
-            if (rec.RecState == DataRecState.Created)
+            if (rec.RecState == DataRecState.Added)
             {
                 if (string.IsNullOrEmpty(rec.Description))
                 {

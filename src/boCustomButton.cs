@@ -281,7 +281,7 @@ namespace MELDADEX.RMS.BO {
 			}
 			else {
 				dor = new dorCustomButton();
-				dor.RecState = DataRecState.New;
+				dor.RecState = DataRecState.Added;
 				dor.Command = Command(x);
 				// Next Number is the highest existing plus one; rows numbered 1 and 4 give 5. Rows
 				// marked for removal still count.

@@ -29,7 +29,7 @@ namespace MELDADEX.RMS.BO
 
 		    // Create a record and set it's state for new records.
 		    dorCurrencies rec = new dorCurrencies();
-		    rec.RecState = DataRecState.dsInsert;
+		    rec.RecState = DataRecState.Added;
 		    RecordInit(rec);
 	  }
 
@@ -75,7 +75,7 @@ namespace MELDADEX.RMS.BO
 		/// </summary>
 		internal void Reset()
 		{
-				REC.ResetChanges(DataRecState.dsInsert);
+				REC.ResetChanges(DataRecState.Added);
 				REC.ID = 0;
 		}
 
@@ -232,7 +232,7 @@ namespace MELDADEX.RMS.BO
 		    if (rec == null)
 		      throw new ArgumentNullException("rec");
 
-		    if (REC.RecState == DataRecState.dsInsert)
+		    if (REC.RecState == DataRecState.Added)
 		      CopyInsert(rec);
 		    else
 		      CopyUpdate(rec);

@@ -28,7 +28,7 @@ namespace MELDADEX.RMS.BO
             _mode = borItemEditMode.Full;
             RecordInit(new dorItem()
             {
-                RecState = DataRecState.Inserted,
+                RecState = DataRecState.Added,
                 Taxable = true
             });
         }
@@ -68,7 +68,7 @@ namespace MELDADEX.RMS.BO
         /// </summary>
         internal void Copy()
         {
-            REC.ResetChanges(DataRecState.Inserted);
+            REC.ResetChanges(DataRecState.Added);
             REC.ID = 0;
             REC.ItemLookupCode = String.Empty;
         }

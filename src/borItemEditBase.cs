@@ -1415,7 +1415,7 @@ namespace MELDADEX.RMS.BO
 		protected override void RecordBeforeUpdate()
 		{
 			// unrestricted
-			if (RecordState == DataRecState.Insert)
+			if (RecordState == DataRecState.Added)
 			{
 				return;
 			}

@@ -42,7 +42,7 @@ namespace MELDADEX.RMS.BO
 			bizState = borScheduleEditMode.Full;
 			dorSchedule rec = new dorSchedule();
 			// Insert state makes aoSchedule.Update demand a non-blank Description on save.
-			rec.RecState = DataRecState.Insert;
+			rec.RecState = DataRecState.Added;
 			base.RecordInit(rec);
 		}
 
@@ -93,7 +93,7 @@ namespace MELDADEX.RMS.BO
 		internal void InitCopy()
 		{
 			// Marks the record as Insert first, then clears the ID, so a save adds a new row.
-			this.REC.ResetChanges(DataRecState.Insert);
+			this.REC.ResetChanges(DataRecState.Added);
 			this.REC.ID = 0;
 		}
 
@@ -190,7 +190,7 @@ namespace MELDADEX.RMS.BO
 				throw new System.ArgumentNullException("rec");
 			// An existing record takes only the fields that differ. A new record takes its
 			// identity fields.
-			if (this.REC.RecState != DataRecState.Insert)
+			if (this.REC.RecState != DataRecState.Added)
 				CopyRecordSetter(rec);
 			else
 				CopyRecordIdentity(rec);

@@ -86,7 +86,7 @@ namespace MELDADEX.RMS.DB
 		public void Update(SqlDatabaseScope scope, doaAccountType doa)
 		{
 			dorAccountType dor = doa.REC;
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert("AccountType", dor, Columns);
 			else
 				scope.Update("AccountType", "ID", dor, Columns);

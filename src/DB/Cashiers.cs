@@ -150,7 +150,7 @@ namespace MELDADEX.RMS.DB
 			if (!string.IsNullOrEmpty(dor.POSCode)) dor.posRoleID = RoleID(scope, dor.POSCode);
 			if (!string.IsNullOrEmpty(dor.StoreManagerCode)) dor.storeManagerID = RoleID(scope, dor.StoreManagerCode);
 			dor.LastUpdated = DateTime.Now;
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert("Cashier", dor, Columns);
 			else
 				scope.Update("Cashier", "ID", dor, Columns);

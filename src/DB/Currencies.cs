@@ -75,7 +75,7 @@ namespace MELDADEX.RMS.DB
 		public void Update(SqlDatabaseScope scope, doaCurrencies doa)
 		{
 			dorCurrencies dor = doa.REC;
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert("Currency", dor, Columns);
 			else
 				scope.Update("Currency", "ID", dor, Columns);

@@ -27,7 +27,7 @@ namespace MELDADEX.RMS.DB
 		/// deleted by an earlier post, or its insert rolled back), deletes a removed one.</summary>
 		public void Update(SqlDatabaseScope scope, dorCustomButton dor)
 		{
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert("CustomButtons", dor, Columns);
 			else if (dor.RecState == DataRecState.Remove)
 				scope.Execute("DELETE FROM CustomButtons WHERE ID = @ID", "@ID", dor.ID);

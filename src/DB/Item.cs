@@ -171,7 +171,7 @@ namespace MELDADEX.RMS.DB
 		/// </summary>
 		public void Update(SqlDatabaseScope scope, dorItem rec, DateTime now, bool test, bool concurrency, int dataLevel)
 		{
-			bool isNew = rec.RecState == DataRecState.New;
+			bool isNew = rec.RecState == DataRecState.Added;
 			if (concurrency && !isNew)
 			{
 				DataTable t = scope.Fill("SELECT LastUpdated FROM Item WHERE ID = @ID", "@ID", rec.ID);

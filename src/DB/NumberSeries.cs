@@ -43,7 +43,7 @@ namespace MELDADEX.RMS.DB
 		/// <summary>Inserts a new record (setting its ID) or updates the stored one.</summary>
 		public void Update(SqlDatabaseScope scope, dorNumberSeries dor)
 		{
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert(Table, dor, Columns);
 			else
 				scope.Update(Table, "ID", dor, Columns);

@@ -101,7 +101,7 @@ namespace MELDADEX.RMS.DB
 		public void Update(SqlDatabaseScope scope, doaSchedule doa)
 		{
 			dorSchedule dor = doa.REC;
-			if (dor.RecState == DataRecState.New)
+			if (dor.RecState == DataRecState.Added)
 				dor.ID = scope.Insert("Schedule", dor, Columns);
 			else
 				scope.Update("Schedule", "ID", dor, Columns);

@@ -75,7 +75,7 @@ namespace MELDADEX.APP.BO
 		protected object PostRecord<A, D>(borBase<D> bor) where D : dorBase
 		{
 			bor.RecordBeforeUpdate();
-			return ProxyPost<A>(bor.RecordState == DataRecState.New ? AccessTokenType.New : AccessTokenType.Edit, bor.ObjectExtract(null), null, null);
+			return ProxyPost<A>(bor.RecordState == DataRecState.Added ? AccessTokenType.New : AccessTokenType.Edit, bor.ObjectExtract(null), null, null);
 		}
 
 		internal static D RecordOf<D>(object result) where D : class
@@ -163,7 +163,7 @@ namespace MELDADEX.APP.BO
 		/// <summary>Only a stored record can be read again.</summary>
 		protected bool ValidateResync(E bor)
 		{
-			return bor != null && bor.RecordState != DataRecState.New && bor.ID != 0;
+			return bor != null && bor.RecordState != DataRecState.Added && bor.ID != 0;
 		}
 	}
 

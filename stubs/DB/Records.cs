@@ -8,16 +8,11 @@ using MELDADEX.APP.Core;
 
 namespace MELDADEX.APP.DB
 {
-	/// <summary>Added, Created, Insert, Inserted, New and dsInsert are one state: a new record.</summary>
+	/// <summary>The state of a record: Added is a new record, Remove one that is deleted when posted.</summary>
 	public enum DataRecState
 	{
 		Unchanged = 0,
 		Added = 1,
-		Created = 1,
-		Insert = 1,
-		Inserted = 1,
-		New = 1,
-		dsInsert = 1,
 		Modified = 2,
 		Remove = 3
 	}
