@@ -18,41 +18,35 @@ namespace MELDADEX.RMS.BO
 		{
 		}
 
-		private borCashiersEdit _Cashiers;
+		private borCashiersEdit _cashierEdit;
 		public borCashiersEdit _Cashier
 		{
 			get
 			{
-				return _Cashiers;
+				return _cashierEdit;
 			}
 			set
 			{
-				_Cashiers = value;
+				_cashierEdit = value;
 			}
 		}
 
-		private readonly boCashiers _objboCashiers;
+		private readonly boCashiers _cashiers;
 
-		private dorCashiers _cashier_;
-		private dorCashiers __cashier
+		private dorCashiers _cashierRecord;
+		private dorCashiers CashierRecord
 		{
-			get { return _cashier_; }
-			set { _cashier_ = value; }
+			get { return _cashierRecord; }
+			set { _cashierRecord = value; }
 		}
 		public ContextAccessManagerRms(dorCashiers cashier, IBusinessContext ctx)
 			: base(ctx)
 		{
-			__cashier = cashier;
-			_objboCashiers = new boCashiers(ctx);
-            _Cashier = _objboCashiers.Edit(__cashier.ID, borCashiersEditMode.Full);
+			CashierRecord = cashier;
+			_cashiers = new boCashiers(ctx);
+            _Cashier = _cashiers.Edit(CashierRecord.ID, borCashiersEditMode.Full);
 
-            var id = cashier.ID;
-            var number = cashier.Number;
-            var name = cashier.Name;
-            var email = cashier.EmailAddress;
-            var isAdmin = _Cashier.PrivilegesOptions.Administrator_Rights || _Cashier.PrivilegesOptions.Manager_Rights;
-
-            Logon(id, number, name, email, isAdmin);
+            Logon(cashier.ID, cashier.Number, cashier.Name, cashier.EmailAddress, _Cashier.PrivilegesOptions.Administrator_Rights || _Cashier.PrivilegesOptions.Manager_Rights);
         }
 
 		internal void Logon(MELDADEX.APP.Core.Shared.Contracts.IUser user, NetworkCredential credential)
@@ -62,13 +56,7 @@ namespace MELDADEX.RMS.BO
 
 			_credential = credential;
 
-            var id = user.ID;
-            var number = user.Number;
-            var name = user.Name;
-            var email = user.EmailAddress;
-            var isAdmin = user.IsAdmin;
-
-            Logon(id, number, name, email, isAdmin);
+            Logon(user.ID, user.Number, user.Name, user.EmailAddress, user.IsAdmin);
 		}
 
 		internal void Logon(NetworkCredential credential)
@@ -86,13 +74,7 @@ namespace MELDADEX.RMS.BO
 		{
 			_credential = null;
             
-            var id = 0;
-            var number = String.Empty;
-            var name = String.Empty;
-            var email = String.Empty;
-            var isAdmin = hqAdmin;
-
-            Logon(id, number, name, email, isAdmin);
+            Logon(0, String.Empty, String.Empty, String.Empty, hqAdmin);
         }
 
 		public override bool IsDirect

@@ -45,13 +45,13 @@ namespace MELDADEX.RMS.BO
 		}
 
 		public DesktopContext(string connectionString,
-			bool skipTabelCheck = false)
+			bool skipTableCheck = false)
 		{
 			_db = new SqlDatabase(connectionString);
 			var dbs = _db.DefaultScope;
 
 			var rmsType = 0;
-			if (!skipTabelCheck)
+			if (!skipTableCheck)
 			{
 				if (Helper.TableExists(dbs, "HQConfiguration"))
 					rmsType = TypeHQ;
@@ -62,7 +62,7 @@ namespace MELDADEX.RMS.BO
 			}
 
 			var version = string.Empty;
-			if (!skipTabelCheck)
+			if (!skipTableCheck)
 				version = RmsHelper.DatabaseVersion(dbs, rmsType == TypeHQ);
 
 			_desc = new ContextDescriptor(rmsType, AreaName);
@@ -74,8 +74,7 @@ namespace MELDADEX.RMS.BO
 
 			_user = MiniCacheManager.Create("UCACHE", 20, 10);
 
-			var dbv = new DescriptorRms(rmsType == TypeHQ, version);
-			_storage.Add(dbv);
+			_storage.Add(new DescriptorRms(rmsType == TypeHQ, version));
 
 			_proxy = new DatabaseProxy(this);
 			_access = new ContextAccessManagerRms(this);
@@ -153,7 +152,7 @@ namespace MELDADEX.RMS.BO
 				if (cashier == null)
 					throw new LoginFailedException(ResAppText.Text("ERR_LOGIN_USER"));
 
-				List<string> cashSalesmanDetails = new List<string>{
+				return new List<string>{
 					Convert.ToString(cashier.PasswordChangedDate),
 					Convert.ToString(cashier.FailedLogonAttempts),
 					Convert.ToString(cashier.Number),
@@ -161,7 +160,6 @@ namespace MELDADEX.RMS.BO
 					Convert.ToString(cashier.Inactive),
 					Convert.ToString(cashier.ID)
 				};
-				return cashSalesmanDetails;
 			}
 			catch (Exception)
 			{
@@ -178,9 +176,9 @@ namespace MELDADEX.RMS.BO
 			doCashiers.updateFailedLogonAttemptsAfterLockOutPeriod(this.Database.ConnectionString);
 		}
 
-		public void updateCashier (string NUMBER, string Password, bool updatePasswordResetFlag, int intFailedLogonAttempts)
+		public void updateCashier (string NUMBER, string Password, bool updateFailedLogonAttempts, int intFailedLogonAttempts)
 		{
-			if (!updatePasswordResetFlag)
+			if (!updateFailedLogonAttempts)
 			{
                 doCashiers.updatePasswordResetFlag(NUMBER, Password, this.Database.ConnectionString);
 				UpdateGlobalCashierPassword(NUMBER, Password);
@@ -194,33 +192,33 @@ namespace MELDADEX.RMS.BO
 		{            
 			//local variables
 			recCashiers rec = null; 
-			dorCashiers cad = doCashiers.Login(Database.DefaultScope,NUMBER,Password);
-			if (cad != null)
+			dorCashiers stored = doCashiers.Login(Database.DefaultScope,NUMBER,Password);
+			if (stored != null)
 			{
 				rec = new recCashiers();
-                rec.ID = cad.ID;
-                rec.HQID = cad.HQID;
+                rec.ID = stored.ID;
+                rec.HQID = stored.HQID;
 				rec.LastUpdated = DateTime.Now;
-				rec.Number = cad.Number;
-				rec.StoreID = cad.StoreID;
-				rec.Name = cad.Name;
-				rec.FloorLimit = cad.FloorLimit;
-				rec.ReturnLimit = cad.ReturnLimit;
-				rec.CashDrawerNumber = cad.CashDrawerNumber;
-				rec.SecurityLevel = cad.SecurityLevel;
-				rec.Privileges = cad.Privileges;
+				rec.Number = stored.Number;
+				rec.StoreID = stored.StoreID;
+				rec.Name = stored.Name;
+				rec.FloorLimit = stored.FloorLimit;
+				rec.ReturnLimit = stored.ReturnLimit;
+				rec.CashDrawerNumber = stored.CashDrawerNumber;
+				rec.SecurityLevel = stored.SecurityLevel;
+				rec.Privileges = stored.Privileges;
 				rec.Password = string.IsNullOrEmpty(Password) ? string.Empty : Cryptographer.Encrypt(Password);
-				rec.EmailAddress = cad.EmailAddress;
-				rec.FailedLogonAttempts = cad.FailedLogonAttempts;
-				rec.MaxOverShortAmount = cad.MaxOverShortAmount;
-				rec.MaxOverShortPercent = cad.MaxOverShortPercent;
-				rec.OverShortLimitType = cad.OverShortLimitType;
-				rec.Telephone = cad.Telephone;
-				rec.PasswordResetFlag = cad.PasswordResetFlag;
-				rec.Inactive = cad.Inactive;
-				rec.PasswordChangedDate = new DateTime?(DateTime.Now);
-				rec.POSTaskpad = cad.POSTaskpad;
-				rec.TaskpadName = cad.TaskpadName;
+				rec.EmailAddress = stored.EmailAddress;
+				rec.FailedLogonAttempts = stored.FailedLogonAttempts;
+				rec.MaxOverShortAmount = stored.MaxOverShortAmount;
+				rec.MaxOverShortPercent = stored.MaxOverShortPercent;
+				rec.OverShortLimitType = stored.OverShortLimitType;
+				rec.Telephone = stored.Telephone;
+				rec.PasswordResetFlag = stored.PasswordResetFlag;
+				rec.Inactive = stored.Inactive;
+				rec.PasswordChangedDate = DateTime.Now;
+				rec.POSTaskpad = stored.POSTaskpad;
+				rec.TaskpadName = stored.TaskpadName;
 				_appSession.RaiseEvent_onCashierEditedAfter(rec);
 			}
 		}
@@ -265,8 +263,6 @@ namespace MELDADEX.RMS.BO
 			DateTime timeIn = DateTime.Now;
 			int timecardId = doCashiers.SaveTimeCard(Database.ConnectionString, cashier, LoginType, AppSettings.Regiter.Number, timeIn);
 
-            ApplicationSession appSession = _appSession;
-			
 			TimeCardModel model = new TimeCardModel()
 			{
 				RegisterID = Helper.FindRecordKeyExact(this.Database.ConnectionString, "Register", "ID", MELDADEX.APP.Core.Shared.AppSettings.Regiter.Number.ToString(), "Number"), 
@@ -276,7 +272,7 @@ namespace MELDADEX.RMS.BO
 				CashierProfile = LoginType, 
 				TimeIn = timeIn
 			};
-			appSession.RaiseEvent_onTimeCardAddedAfter(model);
+			_appSession.RaiseEvent_onTimeCardAddedAfter(model);
 		}
 
 		public bool LoggedIn

@@ -63,9 +63,9 @@ namespace MELDADEX.RMS.BO
 			int DatabaseRole = 0;
 
 			// HQConfiguration is tested first, so a database that has both tables is treated as
-			// headquarters (2). A database with neither table is rejected.
-			if (Helper.TableExists(scope, "HQConfiguration")) DatabaseRole = 2;      // headquarters
-			else if (Helper.TableExists(scope, "Configuration")) DatabaseRole = 1;   // store
+			// headquarters. A database with neither table is rejected.
+			if (Helper.TableExists(scope, "HQConfiguration")) DatabaseRole = ContextBuilder.HQ_CTX_NUMBER;      // headquarters
+			else if (Helper.TableExists(scope, "Configuration")) DatabaseRole = ContextBuilder.QS_CTX_NUMBER;   // store
 			else throw new Exception(RS.Text("ERR_DATA_INVALID"));
 
 			// The descriptor must exist before the session logs in, because the session's
@@ -85,7 +85,7 @@ namespace MELDADEX.RMS.BO
 			m_Storage = new ContextDataManager(m_context);
 
 			// create settings
-			DescriptorRms descriptor = new DescriptorRms(DatabaseRole == 2, RmsHelper.DatabaseVersion(scope, DatabaseRole == 2));
+			DescriptorRms descriptor = new DescriptorRms(DatabaseRole == ContextBuilder.HQ_CTX_NUMBER, RmsHelper.DatabaseVersion(scope, DatabaseRole == ContextBuilder.HQ_CTX_NUMBER));
 			m_Storage.Add(descriptor);
 		}
 

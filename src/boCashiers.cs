@@ -23,33 +23,33 @@ namespace MELDADEX.RMS.BO
         public object Get(string key, string param)
         {
             SqlDatabaseScope db = DefaultScope;
-            int ID;
-            string codeVal;
-            int? kk = ParamEncoder.EvaluateKey(key, out codeVal);
-            if (kk == null)
+            int id;
+            string code;
+            int? match = ParamEncoder.EvaluateKey(key, out code);
+            if (match == null)
             {
-                ID = ParamEncoder.DecodeKey(codeVal);
+                id = ParamEncoder.DecodeKey(code);
             }
             else
             {
-                switch (kk.Value)
+                switch (match.Value)
                 {
                     case 0:
-                        ID = Helper.FindRecordKeyExact(db, "Cashier", "ID", codeVal, "Number");
+                        id = Helper.FindRecordKeyExact(db, "Cashier", "ID", code, "Number");
                         break;
                     case 1:
-                        ID = Helper.FindRecordKeyLoose(db, "Cashier", "ID", codeVal, "Number");
+                        id = Helper.FindRecordKeyLoose(db, "Cashier", "ID", code, "Number");
                         break;
                     default:
-                        ID = 0;
+                        id = 0;
                         break;
                 }
             }
 
-            if (ID == 0)
+            if (id == 0)
                 return null;
 
-            dorCashiers rec = DataAccess<doCashiers>().Get(db, ID);
+            dorCashiers rec = DataAccess<doCashiers>().Get(db, id);
 
             if (rec == null)
                 return null; 
@@ -60,24 +60,22 @@ namespace MELDADEX.RMS.BO
         {
             if (rec == null)
                 throw new ArgumentNullException("record"); 
-            doaCashiers @new = null;
+            doaCashiers saved = null;
             using (SqlDatabaseScope db = BeginTran())
             {
                 if (string.IsNullOrEmpty(key))
-                    @new = Post(db, (doaCashiers)rec);
+                    saved = Post(db, (doaCashiers)rec);
                 else
-                    Post(db, (dorCashiersBase)rec);
+                    Delete(db, (dorCashiersBase)rec);
                 db.Commit();
             }
-            return @new; 
+            return saved; 
         }
 
         internal doaCashiers Post(SqlDatabaseScope db, doaCashiers doa) {
 
             if (doa == null || doa.REC == null)
                 throw new ArgumentNullException("record");
-
-            boCashiers bx = new boCashiers(Context);
 
             dorCashiers rec = doa.REC;
 
@@ -105,7 +103,7 @@ namespace MELDADEX.RMS.BO
   
             return doa;
         }
-        private void Post(SqlDatabaseScope db, dorCashiersBase rec)
+        private void Delete(SqlDatabaseScope db, dorCashiersBase rec)
         {
             DataAccess<doCashiers>().Delete(db, rec);
         }
@@ -128,17 +126,17 @@ namespace MELDADEX.RMS.BO
 
         public borCashiers Get(Int32 ID, borCashiersViewMode mode)
         {
-            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), Signature(mode)), mode);
+            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode)), mode);
         }
         public borCashiers Get(String key, bool exact, borCashiersViewMode mode)
         {
-            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(key, exact), Signature(mode)), mode);
+            return GetCore((doaCashiers)GetRecord(ParamEncoder.EncodeKey(key, exact), EncodeMode(mode)), mode);
         }
-        internal borCashiers GetCore(doaCashiers doa, borCashiersViewMode A)
+        internal borCashiers GetCore(doaCashiers doa, borCashiersViewMode mode)
         {
             if (doa == null || doa.REC == null)
                 return null; 
-            return new borCashiers(this, doa, A);
+            return new borCashiers(this, doa, mode);
         }
 
         public borCashiersEdit Init()
@@ -152,13 +150,13 @@ namespace MELDADEX.RMS.BO
             borCashiersEdit bor = Edit(ID, mode);
             if (bor == null)
                 return bor;
-            bor.ResetChanges();
+            bor.ResetForCopy();
             return bor;
         }
 
         public borCashiersEdit Edit(Int32 ID, borCashiersEditMode mode)
         {
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), Signature(mode));
+            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode));
             if (doa == null || doa.REC == null)
                 return null;
 
@@ -166,7 +164,7 @@ namespace MELDADEX.RMS.BO
         }
         internal bool ResyncCore(borCashiers obj)
         {
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), Signature(obj.d_));
+            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), EncodeMode(obj.Mode));
             if (doa == null || doa.REC == null)
                 return false;
 
@@ -177,7 +175,7 @@ namespace MELDADEX.RMS.BO
         {
             if (!ValidateResync(obj))
                 return false;
-            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), Signature(obj.Mode));
+            doaCashiers doa = (doaCashiers)GetRecord(ParamEncoder.EncodeKey(obj.ID), EncodeMode(obj.Mode));
             if (doa == null || doa.REC == null)
                 return false;
 
@@ -198,10 +196,10 @@ namespace MELDADEX.RMS.BO
         }
         
 
-        private String Signature(borCashiersViewMode A)
+        private String EncodeMode(borCashiersViewMode mode)
         {
             String st = "V";
-            switch (A)
+            switch (mode)
             {
                 case borCashiersViewMode.Full:
                     st += "F";
@@ -211,10 +209,10 @@ namespace MELDADEX.RMS.BO
             }
             return st;
         }
-        private String Signature(borCashiersEditMode A)
+        private String EncodeMode(borCashiersEditMode mode)
         {
             String st = "E";
-            switch (A)
+            switch (mode)
             {
                 case borCashiersEditMode.Full:
                     st += "F";
@@ -270,13 +268,13 @@ namespace MELDADEX.RMS.BO
         /// This method checks whether password has fewer numeric digits than given count.
         /// </summary>
         /// <param name="Password">Pass New password</param>
-        /// <param name="Total_NumricDigit">Pass Number of Numaric digit of password</param>
+        /// <param name="Total_NumericDigit">Pass Number of Numaric digit of password</param>
         /// <returns>If Numaric digits are fewer than given count returns TRUE else returns FALSE</returns>
-        public bool Check_Digit(string Password, int Total_NumricDigit)
+        public bool Check_Digit(string Password, int Total_NumericDigit)
         {
             try
             {
-                if ((Password).Count(char.IsNumber) < Total_NumricDigit)
+                if ((Password).Count(char.IsNumber) < Total_NumericDigit)
                 {
                     return true;
                 }
@@ -310,22 +308,22 @@ namespace MELDADEX.RMS.BO
         public bool CheckValidManagerRights(IDatabaseContext dbctx, borCashiersEdit currentCashier)
         {
             int i;
-            dorCashiers mhCashiers;
+            dorCashiers cashier;
 
             if (doCashiers.HasFullAccessRoleAssigned(dbctx.Database.DefaultScope, currentCashier.ID) == true)
             {
                 return true;
             }
 
-            dorCashiers[] UnAssignedManagerRightsEmp = doCashiers.GetManagerRoleNotAssignedCashiers(dbctx.Database.DefaultScope);
+            dorCashiers[] cashiersWithoutManagerRole = doCashiers.GetManagerRoleNotAssignedCashiers(dbctx.Database.DefaultScope);
 
             int ManagerRightsCount = 0;
 
-            for (i = 0; i < UnAssignedManagerRightsEmp.Length ; i++ )
+            for (i = 0; i < cashiersWithoutManagerRole.Length ; i++ )
             {
-                mhCashiers = UnAssignedManagerRightsEmp[i];
-                if (CheckValueExitInIntegerArray(9, mhCashiers.Privileges) ||
-                    CheckValueExitInIntegerArray(16, mhCashiers.Privileges))
+                cashier = cashiersWithoutManagerRole[i];
+                if (IsPrivilegeBitSet(9, cashier.Privileges) ||
+                    IsPrivilegeBitSet(16, cashier.Privileges))
                 {                    
                         ManagerRightsCount += 1;
                 }
@@ -348,17 +346,17 @@ namespace MELDADEX.RMS.BO
             }
             return true;
         }
-        private bool CheckValueExitInIntegerArray(int check, int CashierPrivileges)
+        private bool IsPrivilegeBitSet(int bitNumber, int privileges)
         {
             
-            string Value = Convert.ToString(CashierPrivileges, 2);
+            string bits = Convert.ToString(privileges, 2);
 
-            if (string.IsNullOrEmpty(Value)==true)
+            if (string.IsNullOrEmpty(bits)==true)
                 return false;
-            if(Value.Length < check)
+            if(bits.Length < bitNumber)
                 return false ;
 
-            if (Value.Substring(Value.Length - check, 1) == "1")
+            if (bits.Substring(bits.Length - bitNumber, 1) == "1")
                 return true;
             
             
@@ -387,7 +385,7 @@ namespace MELDADEX.RMS.BO
         {
             this.RecordInit(a.REC);
         }
-        internal borCashiersViewMode d_
+        internal borCashiersViewMode Mode
         {
             get { return m_Mode; }
         }

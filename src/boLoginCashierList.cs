@@ -116,18 +116,18 @@ namespace MELDADEX.RMS.BO
 			}
 			set
 			{
-				lorLogin obj = null;
+				lorLogin login = null;
 				// Zero means no login and skips the lookup. Any other value must resolve to a
 				// valid login, or a ValidationException is thrown before the record is touched.
 				if (value != 0)
 				{
-					obj = this.Owner.CH.Dictionary.Logins[value];
-					if (obj == null || !(obj.IsValid))
+					login = this.Owner.CH.Dictionary.Logins[value];
+					if (login == null || !(login.IsValid))
 						throw new ValidationException(ResAppText.ValueInvalid(rhLogin.TableName, "ID", value));
 				}
 				// Stores the ID of the resolved login, so zero stays zero and only an ID that
 				// passed validation is kept.
-				base.REC.LoginID = obj == null ? 0 : obj.ID;
+				base.REC.LoginID = login == null ? 0 : login.ID;
 				// Only reached after validation passes, so a rejected value is never marked as
 				// changed.
 				base.RegisterChange("LoginID");

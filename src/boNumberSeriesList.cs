@@ -273,7 +273,7 @@ namespace MELDADEX.RMS.BO
 		public override void Load()
 		{
 			base.Load();
-			var recs = (dolRecord<dorNumberSeries>) base.BaseSelect((string) null, (string) null);
+			var recs = (dolRecord<dorNumberSeries>) base.BaseSelect(null, null);
 			// When the select returns nothing, the dictionary holds only what base.Load added.
 			if (recs == null || recs.List == null)
 				return;
@@ -392,12 +392,11 @@ namespace MELDADEX.RMS.BO
 
 		public lorNumberSeries Resolve(int value)
 		{
-			lorNumberSeries result = null;
 			// Zero means no series and returns null. Any other ID must resolve to a valid entry,
 			// or a ValidationException is thrown.
 			if (value == 0)
-				return result;
-			result = base.Dictionary[value];
+				return null;
+			lorNumberSeries result = base.Dictionary[value];
 			if (result != null && result.IsValid)
 				return result;
 			throw new ValidationException(ResAppText.ValueInvalid(rhNumberSeries.TableName, "ID", value));
@@ -405,12 +404,11 @@ namespace MELDADEX.RMS.BO
 
 		public lorNumberSeries Resolve(string value)
 		{
-			lorNumberSeries result = null;
 			// A null or empty code means no series. Otherwise the rule is the same as the ID
 			// overload, checked against the code field.
 			if (string.IsNullOrEmpty(value))
-				return result;
-			result = base.Dictionary[value];
+				return null;
+			lorNumberSeries result = base.Dictionary[value];
 			if (result != null && result.IsValid)
 				return result;
 			throw new ValidationException(ResAppText.ValueInvalid(rhNumberSeries.TableName, rhSysLookup.Field.Code, value));

@@ -8,15 +8,15 @@ namespace MELDADEX.RMS.BO
 {
     public class borAccountTypeEdit : borBase<dorAccountType>, IRecordDelete, borAccountTypeBase
     {
-        borAccountTypeEditMode mm;
-        boAccountType ox;
+        borAccountTypeEditMode _mode;
+        boAccountType _parent;
         internal borAccountTypeEdit(boAccountType parent)
         {
             if (parent == null)
                 throw new ArgumentNullException("parent");
 
-            ox = parent;
-            mm = borAccountTypeEditMode.Full;
+            _parent = parent;
+            _mode = borAccountTypeEditMode.Full;
             Init();
 
             dorAccountType rec = new dorAccountType();
@@ -29,8 +29,8 @@ namespace MELDADEX.RMS.BO
                 throw new ArgumentNullException("parent");
             if (doa == null || doa.REC == null)
                 throw new ArgumentNullException("record");
-            ox = parent;
-            mm = mode;
+            _parent = parent;
+            _mode = mode;
             Init();
 
             RecordInit(doa);
@@ -39,14 +39,14 @@ namespace MELDADEX.RMS.BO
         {
         }
 
-        internal void RecordInit(doaAccountType a)
+        internal void RecordInit(doaAccountType doa)
         {
-            this.RecordInit(a.REC);
+            this.RecordInit(doa.REC);
         }
         protected override void ObjectSynch(object dat, string key)
         {
-            doaAccountType a = ConvertExt.ObjectToClass<doaAccountType>(dat);
-            this.RecordInit(a.REC);
+            doaAccountType doa = ConvertExt.ObjectToClass<doaAccountType>(dat);
+            this.RecordInit(doa.REC);
         }
         protected override object ObjectExtract(string key)
         {
@@ -61,11 +61,11 @@ namespace MELDADEX.RMS.BO
 
         public borAccountTypeEditMode Mode
         {
-            get { return mm; }
+            get { return _mode; }
         }
-        internal boAccountType X
+        internal boAccountType Parent
         {
-            get { return ox; }
+            get { return _parent; }
         }
         public override bool HasChanges()
         {
@@ -171,15 +171,15 @@ namespace MELDADEX.RMS.BO
         }
         public void Update()
         {
-            X.Update(this);
+            Parent.Update(this);
         }
         public void Delete()
         {
-            X.Delete(this);
+            Parent.Delete(this);
         }
         public bool Resync()
         {
-            return X.Resync(this);
+            return Parent.Resync(this);
         }
         #endregion
 
@@ -247,7 +247,7 @@ namespace MELDADEX.RMS.BO
             REC.Code = rec.Code;
             REC.HQID = rec.HQID; 
             
-            RegisterChange((string)null); 
+            RegisterChange(null); 
 
         }
 
@@ -337,21 +337,21 @@ namespace MELDADEX.RMS.BO
     }
     public class borAccountTypeList : borAccountTypeView, IRecordDelete, IRecordResync
     {
-        boAccountTypeList ox;
+        boAccountTypeList _parent;
         internal borAccountTypeList(boAccountTypeList parent, dorAccountTypeBase rec)
             : base(rec)
         {
             if (parent == null)
                 throw new ArgumentNullException("parent");
-            ox = parent;
+            _parent = parent;
         }
         public void Delete()
         {
-            ox.Delete(this);
+            _parent.Delete(this);
         }
         public bool Resync()
         {
-            return ox.Resync(this);
+            return _parent.Resync(this);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace MELDADEX.RMS.BO
 		/// <summary>
 		/// Resets the record state.
 		/// </summary>
-		internal void ResetChanges()
+		internal void ResetForCopy()
 		{
 			REC.ResetChanges(DataRecState.Added);
 			REC.ID = 0;
@@ -299,8 +299,7 @@ namespace MELDADEX.RMS.BO
 
 		private string DecimalToBinary(int number)
 		{
-			string res = Convert.ToString(number, 2);
-			return res;
+			return Convert.ToString(number, 2);
 		} 
 
 
@@ -314,7 +313,7 @@ namespace MELDADEX.RMS.BO
 			using (IDataReader reader = command.ExecuteReader())
 				table.Load(reader);
 
-			var isValid = 0;
+			var adminCount = 0;
 			if (table.Rows.Count > 0){
 
 				foreach(DataRow row in table.Rows){
@@ -323,11 +322,11 @@ namespace MELDADEX.RMS.BO
 					var binaryPrivilege = DecimalToBinary(privilege);
 
 					if(16 <= binaryPrivilege.Length){
-						isValid = isValid + 1;
+						adminCount = adminCount + 1;
 					}
 				}
 			} 
-			return isValid;
+			return adminCount;
 		}
 		#endregion
 
@@ -395,7 +394,7 @@ namespace MELDADEX.RMS.BO
 			if (MaxOverShortPercent != rec.MaxOverShortPercent) MaxOverShortPercent = rec.MaxOverShortPercent;
 			if (Telephone != rec.Telephone) Telephone = rec.Telephone;
 			if (Privileges != rec.Privileges) Privileges = rec.Privileges;
-			if (POSTaskpad != Convert.ToInt32(rec.POSTaskpad)) POSTaskpad = Convert.ToInt32(rec.POSTaskpad);
+			if (POSTaskpad != rec.POSTaskpad) POSTaskpad = rec.POSTaskpad;
 		}
 
 		private void RecordInsert(recCashiersUpdate rec)
@@ -426,7 +425,7 @@ namespace MELDADEX.RMS.BO
 			REC.POSCode = rec.POSCode;
 			REC.StoreManagerCode = rec.StoreManagerCode;
 
-			RegisterChange((string)null);
+			RegisterChange(null);
 		}
 
 		#region borCashiersEditMode (Factory)

@@ -15,25 +15,25 @@ namespace MELDADEX.RMS.BO.Rms.Setup
 		public override void Load()
 		{
 			base.Load();
-			dolRecord<MELDADEX.RMS.DB.dorCashiersBase> dolRecord = (dolRecord<MELDADEX.RMS.DB.dorCashiersBase>)(object)base.BaseSelect((string)null, (string)null);
+			dolRecord<MELDADEX.RMS.DB.dorCashiersBase> dol = (dolRecord<MELDADEX.RMS.DB.dorCashiersBase>)base.BaseSelect(null, null);
 			// Nothing is cached when the select returns no record list.
-			if (dolRecord == null || dolRecord.List == null)
+			if (dol == null || dol.List == null)
 			{
 				return;
 			}
-			for (int i = 0; i < dolRecord.List.Length; i++)
+			for (int i = 0; i < dol.List.Length; i++)
 			{
-				lorCashier lorCashier = new lorCashier(this, dolRecord.List[i]);
+				lorCashier lor = new lorCashier(this, dol.List[i]);
 				// On SQL Server the lookup table is keyed by AutoID, elsewhere by ID.
 				if (AppSettings.Database.DatabaseType != DatabaseType.SqlServer)
 				{
-					base.HT.Add(lorCashier.ID, lorCashier);
+					base.HT.Add(lor.ID, lor);
 				}
 				else
 				{
-					base.HT.Add(lorCashier.AutoID, lorCashier);
+					base.HT.Add(lor.AutoID, lor);
 				}
-				base.LS.Add(lorCashier);
+				base.LS.Add(lor);
 			}
 		}
 
