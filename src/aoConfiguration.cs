@@ -22,11 +22,11 @@ namespace MELDADEX.RMS.BO
 
             switch (ParamEncoder.DecodeKey(key))
             {
-                case 951000002:
+                case StoreConfiguration.KEY:
 
                     return doConfiguration.GetStoreConfiguration(dbs);
 
-                case 951000003:
+                case CompanyInformation.KEY:
 
                     return doConfiguration.GetCompanyInformation(dbs);
             }

@@ -40,23 +40,23 @@ namespace MELDADEX.RMS.BO
 		/// <returns>An object that implements <see cref="IDataAccessObject"/> else NULL if the record was not found.</returns>
 		public object Get(string key, string param)
 		{
-			int ID = 0;
+			int id = 0;
 			string code = null;
 
-			int? nID = ParamEncoder.EvaluateKey(key, ref code);
-			if (nID == null)
-				ID = ParamEncoder.DecodeKey(code);
+			int? match = ParamEncoder.EvaluateKey(key, ref code);
+			if (match == null)
+				id = ParamEncoder.DecodeKey(code);
 			else
 			{
-				if (nID == 0L)
-					ID = MELDADEX.APP.DB.Helper.FindRecordKeyExact(DefaultScope, "Currency", "ID", code, "Description");
+				if (match == 0L)
+					id = MELDADEX.APP.DB.Helper.FindRecordKeyExact(DefaultScope, "Currency", "ID", code, "Description");
 				else
-					ID = MELDADEX.APP.DB.Helper.FindRecordKeyLoose(DefaultScope, "Currency", "ID", code, "Description");
+					id = MELDADEX.APP.DB.Helper.FindRecordKeyLoose(DefaultScope, "Currency", "ID", code, "Description");
 			}
 
-			if (ID == 0)
+			if (id == 0)
 				return null;
-			dorCurrencies rec = DataAccess<doCurrencies>().Get(DefaultScope, ID);
+			dorCurrencies rec = DataAccess<doCurrencies>().Get(DefaultScope, id);
 			if (rec == null)
 				return null;
 			return new MELDADEX.RMS.DB.doaCurrencies(rec);
@@ -93,15 +93,13 @@ namespace MELDADEX.RMS.BO
 		/// Inserts or updates the supplied record.
 		/// </summary>
 		/// <param name="tsc">The database scope</param>
-		/// <param name="dat">The validated record.</param>
+		/// <param name="doa">The validated record.</param>
 		/// <returns>The insert/updated record with any sever edits.</returns>
-		internal doaCurrencies Post(APP.DB.SqlDatabaseScope tsc, doaCurrencies dat)
+		internal doaCurrencies Post(APP.DB.SqlDatabaseScope tsc, doaCurrencies doa)
 		{
-			if (dat == null || dat.REC == null) throw new System.ArgumentNullException("record");
+			if (doa == null || doa.REC == null) throw new System.ArgumentNullException("record");
 
-			boCurrencies boa = new boCurrencies(Context);
-
-			dorCurrencies rec = dat.REC;
+			dorCurrencies rec = doa.REC;
 
 			if (rec.RecState == MELDADEX.APP.DB.DataRecState.Added)
 			{
@@ -125,8 +123,8 @@ namespace MELDADEX.RMS.BO
 			}
 
 
-			DataAccess<doCurrencies>().Update(tsc, dat);
-			return dat;
+			DataAccess<doCurrencies>().Update(tsc, doa);
+			return doa;
 		}
 
 		

@@ -31,18 +31,18 @@ namespace MELDADEX.RMS.BO
 		public object Get(string key, string param)
 		{
 			dynamic customerIDorUID;
-			string khash;
-			int? kval = ParamEncoder.EvaluateKey(key, out khash);
-			if (kval == null)
-				customerIDorUID = khash.DecodeKeyIDOrSyncGuid();
-			else if (kval == 0)
+			string code;
+			int? match = ParamEncoder.EvaluateKey(key, out code);
+			if (match == null)
+				customerIDorUID = code.DecodeKeyIDOrSyncGuid();
+			else if (match == 0)
 				customerIDorUID = Helper.FindRecordKeyExact(
 					DefaultScope, "Customer", 
-					"ID", khash, "AccountNumber");
+					"ID", code, "AccountNumber");
 			else
 				customerIDorUID = Helper.FindRecordKeyLoose(
 					DefaultScope, "Customer",
-					"ID", khash, "AccountNumber");
+					"ID", code, "AccountNumber");
 
 			if (customerIDorUID is int && (int)customerIDorUID == 0)
 				return (null);

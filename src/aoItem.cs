@@ -30,49 +30,49 @@ namespace MELDADEX.RMS.BO
 
         public Object Get(String key, String param)
         {
-            Int32 ID;
+            Int32 id;
             String code;
-            Int32? k;
+            Int32? match;
             dorItem rec;
             SqlDatabaseScope dbs = DefaultScope;
 
             // With no value the key is a plain ID. Otherwise code is searched, with 0 meaning
             // exact matching and any other value loose matching.
-            k = ParamEncoder.EvaluateKey(key, out code);
+            match = ParamEncoder.EvaluateKey(key, out code);
 
-            if (!k.HasValue)
-                ID = ParamEncoder.DecodeKey(code);
+            if (!match.HasValue)
+                id = ParamEncoder.DecodeKey(code);
             else
             {
-                switch (k.Value)
+                switch (match.Value)
                 {
                     case 0:
 
                         // The item lookup code is tried first. Aliases are searched only when no
                         // item matches, so an item code wins over an equal alias.
-                        ID = Helper.FindRecordKeyExact(dbs, "Item", "ID", code, "ItemLookupCode");
+                        id = Helper.FindRecordKeyExact(dbs, "Item", "ID", code, "ItemLookupCode");
 
-                        if (ID == 0)
-                            ID = Helper.FindRecordKeyExact(dbs, "Alias", "ItemID", code, "Alias");
+                        if (id == 0)
+                            id = Helper.FindRecordKeyExact(dbs, "Alias", "ItemID", code, "Alias");
 
                         break;
 
                     default:
 
-                        ID = Helper.FindRecordKeyLoose(dbs, "Item", "ID", code, "ItemLookupCode");
+                        id = Helper.FindRecordKeyLoose(dbs, "Item", "ID", code, "ItemLookupCode");
 
-                        if (ID == 0)
-                            ID = Helper.FindRecordKeyLoose(dbs, "Alias", "ItemID", code, "Alias");
+                        if (id == 0)
+                            id = Helper.FindRecordKeyLoose(dbs, "Alias", "ItemID", code, "Alias");
 
                         break;
                 }
             }
 
             // 0 means nothing matched, and the caller gets null.
-            if (ID == 0)
+            if (id == 0)
                 return null;
 
-            rec = DataAccess<doItem>().Get(dbs, ID, DataLevel);
+            rec = DataAccess<doItem>().Get(dbs, id, DataLevel);
 
             if (rec == null)
                 return null;

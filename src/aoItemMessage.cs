@@ -26,21 +26,21 @@ namespace MELDADEX.RMS.BO
         #region IActionGet
 
         public object Get(string key, string param) {
-            int rid;
-            string s = null;
-            // EvaluateKey splits the key. Null means s holds an encoded ID, 0 means an exact Title
+            int id;
+            string code = null;
+            // EvaluateKey splits the key. Null means code holds an encoded ID, 0 means an exact Title
             // match, and any other value a loose Title match.
-            int? i = ParamEncoder.EvaluateKey(key, ref s);
-            if (i == null)
-                rid = ParamEncoder.DecodeKey(s);
-            else if (i == 0)
-                rid = Helper.FindRecordKeyExact(DefaultScope, "ItemMessage", "ID", s, "Title");
+            int? match = ParamEncoder.EvaluateKey(key, ref code);
+            if (match == null)
+                id = ParamEncoder.DecodeKey(code);
+            else if (match == 0)
+                id = Helper.FindRecordKeyExact(DefaultScope, "ItemMessage", "ID", code, "Title");
             else
-                rid = Helper.FindRecordKeyLoose(DefaultScope, "ItemMessage", "ID", s, "Title");
+                id = Helper.FindRecordKeyLoose(DefaultScope, "ItemMessage", "ID", code, "Title");
             // Zero means no match, so null is returned without reading the record.
-            if (rid == 0)
+            if (id == 0)
                 return null;
-            return DataAccess<doItemMessage>().Get(DefaultScope, rid);
+            return DataAccess<doItemMessage>().Get(DefaultScope, id);
         }
 
         #endregion

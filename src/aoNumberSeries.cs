@@ -83,10 +83,7 @@ namespace MELDADEX.RMS.BO
 			}
 			if (id == 0)
 				return null;
-			var rec = base.DataAccess<doNumberSeries>().Get(base.DefaultScope, id);
-			if (rec == null)
-				return null;
-			return rec;
+			return base.DataAccess<doNumberSeries>().Get(base.DefaultScope, id);
 		}
 	}
 }

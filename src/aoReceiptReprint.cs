@@ -14,9 +14,9 @@ namespace MELDADEX.RMS.BO
 	  {
 		  get
 		  {
-			  DescriptorRms vnDesc = ((BusinessContext)Context).Storage.Read<DescriptorRms>();
+			  DescriptorRms descriptor = ((BusinessContext)Context).Storage.Read<DescriptorRms>();
 					
-					if (vnDesc.Number >= 3)
+					if (descriptor.Number >= 3)
 						return 1;
 
 					return 0;
@@ -38,23 +38,23 @@ namespace MELDADEX.RMS.BO
 		  SqlDatabaseScope scope = DefaultScope;
 
 		    int actkey = 0;
-		    string k = null;
-		    // A null result means k holds an encoded ID. 0 asks for an exact match on k, and any
+		    string code = null;
+		    // A null result means code holds an encoded ID. 0 asks for an exact match on code, and any
 		    // other value asks for a loose one.
-		    int? evaluated = ParamEncoder.EvaluateKey(key, ref k);
-		    if (evaluated == null)
-		      actkey = ParamEncoder.DecodeKey(k);
-		    else if (evaluated == 0)
-		      actkey = Helper.FindRecordKeyExact(scope, "RRMPS_AccountHistory", "ID", k, "ID");
+		    int? match = ParamEncoder.EvaluateKey(key, ref code);
+		    if (match == null)
+		      actkey = ParamEncoder.DecodeKey(code);
+		    else if (match == 0)
+		      actkey = Helper.FindRecordKeyExact(scope, "RRMPS_AccountHistory", "ID", code, "ID");
 		    else
-		      actkey = Helper.FindRecordKeyLoose(scope, "RRMPS_AccountHistory", "ID", k, "ID");
+		      actkey = Helper.FindRecordKeyLoose(scope, "RRMPS_AccountHistory", "ID", code, "ID");
 
 		    // 0 means no record matched, so nothing is loaded and null is returned.
 		    if (actkey == 0)
 		      return null;
 
 		    dorReceiptReprint dor = DataAccess<doReceiptReprint>().Get(scope, actkey,versionNumber);
-		    return dor == null ?  (object)null : new doaReceiptReprint(dor);
+		    return dor == null ? null : new doaReceiptReprint(dor);
 	  }
   }
 }

@@ -50,17 +50,17 @@ namespace MELDADEX.RMS.BO
 			SqlDatabaseScope dx = DefaultScope;
 			int id = 0;
 
-			string key_str = null;
-			// A null key type means key_str holds an encoded ID. Zero means an exact Description
+			string code = null;
+			// A null key type means code holds an encoded ID. Zero means an exact Description
 			// match, and a positive value means a loose match.
-			int? key_type = ParamEncoder.EvaluateKey(key, ref key_str);
-			if (key_type == null)
-				id = ParamEncoder.DecodeKey(key_str);
-			else if (key_type == 0)
-				id = Helper.FindRecordKeyExact(dx, "Schedule", "ID", key_str,
+			int? match = ParamEncoder.EvaluateKey(key, ref code);
+			if (match == null)
+				id = ParamEncoder.DecodeKey(code);
+			else if (match == 0)
+				id = Helper.FindRecordKeyExact(dx, "Schedule", "ID", code,
 					"Description");
-			else if (key_type > 0)
-				id = Helper.FindRecordKeyLoose(dx, "Schedule", "ID", key_str,
+			else if (match > 0)
+				id = Helper.FindRecordKeyLoose(dx, "Schedule", "ID", code,
 					"Description");
 
 			// Zero means no record was found; this includes a negative key type, which leaves id
@@ -112,8 +112,6 @@ namespace MELDADEX.RMS.BO
 		{
 			if (doa == null || doa.REC == null)
 				throw new System.ArgumentNullException("record");
-
-			boSchedule biz = new boSchedule(Context);
 
 			RMS.dorSchedule dor = doa.REC;
 			// A new record must have a Description. A blank one raises a validation error before

@@ -26,23 +26,23 @@ namespace MELDADEX.RMS.BO
 		  SqlDatabaseScope scope = DefaultScope;
 
 			int actkey = 0;
-			string k = null;
-			// A null result means k is an encoded ID. 0 means an exact match and any other value a
+			string code = null;
+			// A null result means code is an encoded ID. 0 means an exact match and any other value a
 			// loose match.
-			int? evaluated = ParamEncoder.EvaluateKey(key, ref k);
-			if (evaluated == null)
-			  actkey = ParamEncoder.DecodeKey(k);
-			else if (evaluated == 0)
-			  actkey = Helper.FindRecordKeyExact(scope, "PSAUTHTRANSACTION", "ID", k, "RECID");
+			int? match = ParamEncoder.EvaluateKey(key, ref code);
+			if (match == null)
+			  actkey = ParamEncoder.DecodeKey(code);
+			else if (match == 0)
+			  actkey = Helper.FindRecordKeyExact(scope, "PSAUTHTRANSACTION", "ID", code, "RECID");
 			else
-			  actkey = Helper.FindRecordKeyLoose(scope, "PSAUTHTRANSACTION", "ID", k, "RECID");
+			  actkey = Helper.FindRecordKeyLoose(scope, "PSAUTHTRANSACTION", "ID", code, "RECID");
 
 			// 0 means no record matched, so null is returned.
 			if (actkey == 0)
 			  return null;
 
 			dorTokenList dor = DataAccess<doTokenList>().Get(scope, actkey);
-			return dor == null ?  (object)null : new doaTokenList(dor);
+			return dor == null ? null : new doaTokenList(dor);
 		  }
 		}
 }

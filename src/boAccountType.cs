@@ -30,29 +30,29 @@ namespace MELDADEX.RMS.BO
 
         public object Get(string key, string param)
         {
-            int ID = 0;
-            string xcode;
-            int? ekey;
+            int id = 0;
+            string code;
+            int? match;
             dorAccountType rec;
 
             SqlDatabaseScope dbs = DefaultScope;
 
             // A null result means the key is an encoded ID. 0 means an exact match on Description,
-            // and a positive value means a loose match. Negative values leave ID at 0, so the
+            // and a positive value means a loose match. Negative values leave id at 0, so the
             // method returns null.
-            ekey = ParamEncoder.EvaluateKey(key, out xcode);
-            if (!ekey.HasValue)
-                ID = ParamEncoder.DecodeKey(xcode);
-            else if (ekey == 0)
-                ID = Helper.FindRecordKeyExact(dbs, tsAccountType.Get, "ID", xcode, "Description");
-            else if (ekey > 0)
-                ID = Helper.FindRecordKeyLoose(dbs, tsAccountType.Get, "ID", xcode, "Description");
+            match = ParamEncoder.EvaluateKey(key, out code);
+            if (!match.HasValue)
+                id = ParamEncoder.DecodeKey(code);
+            else if (match == 0)
+                id = Helper.FindRecordKeyExact(dbs, tsAccountType.Get, "ID", code, "Description");
+            else if (match > 0)
+                id = Helper.FindRecordKeyLoose(dbs, tsAccountType.Get, "ID", code, "Description");
 
             // An unresolved key returns null rather than throwing.
-            if (ID == 0)
+            if (id == 0)
                 return null;
 
-            rec = DataAccess<doAccountType>().Get(dbs, ID);
+            rec = DataAccess<doAccountType>().Get(dbs, id);
 
             if (rec == null)
                 return null;
@@ -75,11 +75,11 @@ namespace MELDADEX.RMS.BO
             try
             {
                 if (string.IsNullOrEmpty(key))
-                    doa = Insert(dbs, (doaAccountType)rec);
+                    doa = Update(dbs, (doaAccountType)rec);
                 else
                     Delete(dbs, (dorAccountTypeBase)rec);
 
-                // Commit is reached only if the insert or delete did not throw. The scope is
+                // Commit is reached only if the update or delete did not throw. The scope is
                 // disposed either way.
                 dbs.Commit();
             }
@@ -91,14 +91,12 @@ namespace MELDADEX.RMS.BO
             return doa;
         }
 
-        internal doaAccountType Insert(SqlDatabaseScope dbs, doaAccountType doa)
+        internal doaAccountType Update(SqlDatabaseScope dbs, doaAccountType doa)
         {
             dorAccountType rec;
 
             if (doa == null || doa.REC == null)
                 throw new ArgumentNullException("record");
-
-            boAccountType bo = new boAccountType(Context);
 
             rec = doa.REC;
 
@@ -121,7 +119,7 @@ namespace MELDADEX.RMS.BO
                 Helper.TestUniqueCode(dbs, "AccountType", "Description", rhAccountType.Field.Description, rec.Description, rec.ID);
             }
 
-            // Insert saves through Update, so this also covers records that already exist.
+            // This saves through DataAccess Update, so it also covers records that already exist.
             DataAccess<doAccountType>().Update(dbs, doa);
 
             return doa;
@@ -154,12 +152,12 @@ namespace MELDADEX.RMS.BO
 
         public borAccountType Get(int ID, borAccountTypeViewMode mode)
         {
-            return Get((doaAccountType)GetRecord(ParamEncoder.EncodeKey(ID), GetSelMode(mode)), mode);
+            return Get((doaAccountType)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode)), mode);
         }
 
         public borAccountType Get(string key, bool exact, borAccountTypeViewMode mode)
         {
-            return Get((doaAccountType)GetRecord(ParamEncoder.EncodeKey(key, exact), GetSelMode(mode)), mode);
+            return Get((doaAccountType)GetRecord(ParamEncoder.EncodeKey(key, exact), EncodeMode(mode)), mode);
         }
 
         /// <summary>
@@ -200,7 +198,7 @@ namespace MELDADEX.RMS.BO
 
         public borAccountTypeEdit Edit(int ID, borAccountTypeEditMode mode)
         {
-            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(ID), GetSelectTag(mode));
+            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode));
 
             if (doa == null)
                 return null;
@@ -215,7 +213,7 @@ namespace MELDADEX.RMS.BO
 
         internal bool Resync(borAccountType rec)
         {
-            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(rec.ID), GetSelMode(rec.ViewMode));
+            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(rec.ID), EncodeMode(rec.ViewMode));
 
             if (doa == null)
                 return false;
@@ -237,7 +235,7 @@ namespace MELDADEX.RMS.BO
             if (!ValidateResync(rec))
                 return false;
 
-            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(rec.ID), GetSelectTag(rec.Mode));
+            doaAccountType doa = (doaAccountType)GetRecord(ParamEncoder.EncodeKey(rec.ID), EncodeMode(rec.Mode));
 
             if (doa == null)
                 return false;
@@ -252,29 +250,29 @@ namespace MELDADEX.RMS.BO
 
         // data layer support - IEditBase
 
-        internal void Update(borAccountTypeEdit bo)
+        internal void Update(borAccountTypeEdit bor)
         {
-            UpdateCore(bo);
+            UpdateCore(bor);
         }
 
-        internal void Delete(borAccountTypeEdit bo)
+        internal void Delete(borAccountTypeEdit bor)
         {
-            DeleteCore(bo);
+            DeleteCore(bor);
         }
 
-        internal doaAccountType Extract(borAccountTypeEdit bo)
+        internal doaAccountType Extract(borAccountTypeEdit bor)
         {
-            return (doaAccountType)ExtractCore(bo, true, null);
+            return (doaAccountType)ExtractCore(bor, true, null);
         }
 
         /// <summary>
         /// The selection tag is "V", or "VF" for Full view mode.
         /// </summary>
-        private string GetSelMode(borAccountTypeViewMode s)
+        private string EncodeMode(borAccountTypeViewMode mode)
         {
             string code = "V";
 
-            if (s != borAccountTypeViewMode.Full)
+            if (mode != borAccountTypeViewMode.Full)
                 return code;
 
             return code + "F";
@@ -283,11 +281,11 @@ namespace MELDADEX.RMS.BO
         /// <summary>
         /// The edit tag is "E", or "EF" for Full edit mode.
         /// </summary>
-        private string GetSelectTag(borAccountTypeEditMode s)
+        private string EncodeMode(borAccountTypeEditMode mode)
         {
             string code = "E";
 
-            if (s != borAccountTypeEditMode.Full)
+            if (mode != borAccountTypeEditMode.Full)
                 return code;
 
             return code + "F";

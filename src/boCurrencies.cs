@@ -28,7 +28,7 @@ namespace MELDADEX.RMS.BO
 	  {
 		  doaCurrencies doa = (doaCurrencies)GetRecord(
 		    ParamEncoder.EncodeKey(ID), 
-		    CreateAccessScope(mode));
+		    EncodeMode(mode));
 
 		  return ToRecord(doa, mode);
 	  }
@@ -41,7 +41,7 @@ namespace MELDADEX.RMS.BO
 	  {
 		  doaCurrencies doa = (doaCurrencies)GetRecord(
 		    ParamEncoder.EncodeKey(key, exact), 
-		    CreateAccessScope(mode));
+		    EncodeMode(mode));
 
 		  return ToRecord(doa, mode);
 	  }
@@ -79,7 +79,7 @@ namespace MELDADEX.RMS.BO
 	  public borCurrenciesEdit Edit(int ID, borCurrenciesEditMode mode)
 	  {
 		  doaCurrencies doa = (doaCurrencies)GetRecord(ParamEncoder.EncodeKey(ID), 
-		    CreateUpdateScope(mode));
+		    EncodeMode(mode));
 
 		    return (doa == null || doa.REC == null) ? null : 
 		      new borCurrenciesEdit(this, doa, mode);
@@ -89,7 +89,7 @@ namespace MELDADEX.RMS.BO
 	  {
 		  doaCurrencies doa = (doaCurrencies)GetRecord(
 		    ParamEncoder.EncodeKey(obj.ID), 
-		    CreateAccessScope(obj.Mode));
+		    EncodeMode(obj.Mode));
 
 		  if (doa == null || doa.REC == null)
 		    return false;
@@ -109,7 +109,7 @@ namespace MELDADEX.RMS.BO
 
 		  doaCurrencies doa = (doaCurrencies)GetRecord(
 		    ParamEncoder.EncodeKey(obj.ID), 
-		    CreateUpdateScope(obj.Mode));
+		    EncodeMode(obj.Mode));
 
 		  if (doa == null || doa.REC == null)
 		    return false;
@@ -135,26 +135,26 @@ namespace MELDADEX.RMS.BO
 	  }
 
 	  /// <summary>
-	  /// The scope is "V", with "F" appended in Full mode, giving "VF".
+	  /// The mode param is "V", with "F" appended in Full mode, giving "VF".
 	  /// </summary>
-	  private string CreateAccessScope(borCurrenciesViewMode mode)
+	  private string EncodeMode(borCurrenciesViewMode mode)
 	  {
-		  string AccessScope = "V";
+		  string param = "V";
 		  
 		  if (mode == borCurrenciesViewMode.Full)
-		    AccessScope += "F";
+		    param += "F";
 
-		  return AccessScope;
+		  return param;
 	  }
 
-	  private string CreateUpdateScope(borCurrenciesEditMode mode)
+	  private string EncodeMode(borCurrenciesEditMode mode)
 	  {
-		  string AccessScope = "E";
+		  string param = "E";
 
 		  if (mode == borCurrenciesEditMode.Full)
-		    AccessScope += "F";
+		    param += "F";
 
-		  return AccessScope;
+		  return param;
 	  }
   }
 }

@@ -26,7 +26,7 @@ namespace MELDADEX.RMS.BO {
             CH = new ContextHelper(Context);
 			_dors = new List<dorCustomButton>();
 			_buttons = new List<RmsCustomButton>();
-			_admin = new datPosCustomButton();
+			_slots = new datPosCustomButton();
 
 			// Index i holds slot i + 1, so slots 1..9 map to indexes 0..8.
 			_numbers = new int[MaxButtons];
@@ -59,13 +59,13 @@ namespace MELDADEX.RMS.BO {
 			_buttons.AddRange(buttons);
 			_dors.Clear();
 			_dors.AddRange((dorCustomButton[])BaseGet(null, null));
-			_admin.Clear();
-			recSysAppData rec = new boSysAppData(Context).Get(951000011);
+			_slots.Clear();
+			recSysAppData rec = new boSysAppData(Context).Get(PosCustomButton.KEY);
 			if (rec != null)
-				_admin.Decode(rec.Text);
+				_slots.Decode(rec.Text);
 
 			// The administration button counts as on when a slot-0 row exists.
-			_button = GetDorCustomButton(0) != null;
+			_adminButton = GetDorCustomButton(0) != null;
 			_adminTitle = adminTitle;
 			_adminIcon = adminImage;
 
@@ -78,30 +78,30 @@ namespace MELDADEX.RMS.BO {
 				dorCustomButton dor = GetDorCustomButton(i + 1);
 				if (dor == null)
 					continue;
-				int n = _admin[i + 1];
-				if (n <= 0) {
+				int buttonId = _slots[i + 1];
+				if (buttonId <= 0) {
 					_errors[i] = true;
 					continue;
 				}
-				RmsCustomButton cb = GetCustomButton(n);
+				RmsCustomButton cb = GetCustomButton(buttonId);
 
 				if (cb == null) {
 					_errors[i] = true;
 					continue;
 				}
-				_numbers[i] = n;
+				_numbers[i] = buttonId;
 				_errors[i] = (String.Compare(dor.Caption, cb.Title, true) != 0);
 			}
 		}
 
 		/// <summary>
-		/// _admin is rebuilt from scratch so that emptied slots drop out of the stored data.
+		/// _slots is rebuilt from scratch so that emptied slots drop out of the stored data.
 		/// </summary>
 		public void Post() {
-			_admin.Clear();
+			_slots.Clear();
 
 			// Administration Button
-			if (_button) {
+			if (_adminButton) {
 				SetDorCustomButton(0, _adminTitle, _adminIcon);
 			}
 			else {
@@ -117,7 +117,7 @@ namespace MELDADEX.RMS.BO {
 
 				if (cb != null) {
 					SetDorCustomButton(i + 1, cb.Title, cb.Image);
-					_admin[i + 1] = cb.ID;
+					_slots[i + 1] = cb.ID;
 				}
 				else {
 					RemoveDorCustomButton(i + 1);
@@ -135,18 +135,18 @@ namespace MELDADEX.RMS.BO {
 
 			// Slot data is written only after the rows are posted. If posting throws, the stored
 			// slot data stays as it was.
-			recSysAppData rec = new recSysAppData(_admin.Encode());
-			new boSysAppData(Context).Update(951000011, rec);
+			recSysAppData rec = new recSysAppData(_slots.Encode());
+			new boSysAppData(Context).Update(PosCustomButton.KEY, rec);
 
 			// Reset Shared Storage to force re-load
-			Context.Storage.Reset(951000011);
+			Context.Storage.Reset(PosCustomButton.KEY);
 		}
 
 		public bool ButtonManager {
-			get { return _button; }
+			get { return _adminButton; }
 			// This only records the choice. The slot-0 row is created or removed on Post.
 			set {
-				_button = value;
+				_adminButton = value;
 				RegisterChange(null);
 			}
 		}
@@ -202,22 +202,22 @@ namespace MELDADEX.RMS.BO {
 		/// Unknown IDs throw ValidationException. Zero or negative empties the slot. A button
 		/// already in another slot is taken out of it, so each button sits in at most one slot.
 		/// </summary>
-		private void SetButtonNumber(int x, int value) {
+		private void SetButtonNumber(int index, int value) {
 			if (value > 0) {
 				if (GetCustomButton(value) == null)
 					throw new ValidationException(ResAppText.ValueInvalid());
-				_numbers[x] = value;
+				_numbers[index] = value;
 				for (int i = 0; i < _numbers.Length; ++i) {
-					if (i != x && _numbers[i] == _numbers[x]) {
+					if (i != index && _numbers[i] == _numbers[index]) {
 						_numbers[i] = 0;
 						_errors[i] = false;
 					}
 				}
 			}
 			else
-				_numbers[x] = 0;
+				_numbers[index] = 0;
 			// An explicit choice clears the error flag.
-			_errors[x] = false;
+			_errors[index] = false;
 			RegisterChange(null);
 		}
 
@@ -270,11 +270,11 @@ namespace MELDADEX.RMS.BO {
 		/// <summary>
 		/// Reuses the slot's existing row or appends a new one. Style is always set to 7.
 		/// </summary>
-		private void SetDorCustomButton(int x, string title, byte[] picture) {
-			dorCustomButton dor = GetDorCustomButton(x);
+		private void SetDorCustomButton(int slot, string title, byte[] picture) {
+			dorCustomButton dor = GetDorCustomButton(slot);
 			if (dor != null) {
 				dor.RecState = DataRecState.Modified;
-				dor.Command = Command(x);
+				dor.Command = Command(slot);
 				dor.Caption = title;
 				dor.Style = 7;
 				dor.Picture = picture;
@@ -282,10 +282,10 @@ namespace MELDADEX.RMS.BO {
 			else {
 				dor = new dorCustomButton();
 				dor.RecState = DataRecState.Added;
-				dor.Command = Command(x);
+				dor.Command = Command(slot);
 				// Next Number is the highest existing plus one; rows numbered 1 and 4 give 5. Rows
 				// marked for removal still count.
-				dor.Number = GetMaxNumber();
+				dor.Number = GetNextNumber();
 				dor.Caption = title;
 				dor.Style = 7;
 				dor.Picture = picture;
@@ -296,28 +296,28 @@ namespace MELDADEX.RMS.BO {
 		/// <summary>
 		/// Only marks the row. It is deleted when posted.
 		/// </summary>
-		private void RemoveDorCustomButton(int x) {
-			dorCustomButton dor = GetDorCustomButton(x);
+		private void RemoveDorCustomButton(int slot) {
+			dorCustomButton dor = GetDorCustomButton(slot);
 			if (dor != null)
 				dor.RecState = DataRecState.Remove;
 		}
 
-		private dorCustomButton GetDorCustomButton(int x) {
-			string c = Command(x);
+		private dorCustomButton GetDorCustomButton(int slot) {
+			string command = Command(slot);
 			foreach (dorCustomButton dor in _dors) {
-				if (dor.Command == c)
+				if (dor.Command == command)
 					return dor;
 			}
 			return null;
 		}
 
-		private string Command(int x) {
+		private string Command(int slot) {
 			// Valid slots are 0..9, where 0 is the administration button.
-			Trace.Assert(x >= 0 && x <= MaxButtons);
-			return SysCommand + x;
+			Trace.Assert(slot >= 0 && slot <= MaxButtons);
+			return SysCommand + slot;
 		}
 
-		private int GetMaxNumber() {
+		private int GetNextNumber() {
 			int max = 0;
 			foreach (dorCustomButton dor in _dors) {
 				if (dor.Number > max)
@@ -340,12 +340,12 @@ namespace MELDADEX.RMS.BO {
 
 		#region Fields
 
-		private bool _button = false;
+		private bool _adminButton = false;
 		private string _adminTitle;
 		private byte[] _adminIcon;
 		private List<dorCustomButton> _dors;
 		private List<RmsCustomButton> _buttons;
-		private datPosCustomButton _admin;
+		private datPosCustomButton _slots;
 
 		private int[] _numbers;
 		private bool[] _errors;

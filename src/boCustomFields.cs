@@ -52,13 +52,13 @@ namespace MELDADEX.RMS.BO
         /// </summary>
         public static rrCustomFieldDat[] GetCustomFieldsItem()
         {
-            int n, i;
+            int baseID, i;
             List<rrCustomFieldDat> lst = new List<rrCustomFieldDat>();
 
-            n = 15;
+            baseID = 15;
             for (i = 1; i <= 3; i++)
                 lst.Add(new rrCustomFieldDat("SubDescription" + i.ToString(),
-                    rhSysCustom.FieldSubDescription(i), n + i));
+                    rhSysCustom.FieldSubDescription(i), baseID + i));
        
             return lst.ToArray();
         }

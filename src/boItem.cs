@@ -114,7 +114,7 @@ namespace MELDADEX.RMS.BO
         /// Fails if the base check fails or the record is gone; b is then left unchanged. Otherwise
         /// b is overwritten with a fresh fetch using its current ID and Mode.
         /// </summary>
-        internal bool ValidateResync(borItemEdit b)
+        internal bool ResyncRecord(borItemEdit b)
         {
             // \ basic stuff
             if (!base.ValidateResync(b))

@@ -22,7 +22,7 @@ namespace MELDADEX.RMS.BO
 	  {
 		  doaReceiptReprint doa = (doaReceiptReprint)GetRecord(
 		    ParamEncoder.EncodeKey(ID), 
-		    CreateAccessScope(mode));
+		    EncodeMode(mode));
 
 		    // Returns null when nothing matches or when the result has no REC.
 		    return (doa == null || doa.REC == null) ? null :
@@ -33,23 +33,23 @@ namespace MELDADEX.RMS.BO
 	  {
 		  doaReceiptReprint doa = (doaReceiptReprint)GetRecord(
 		    ParamEncoder.EncodeKey(key, exact), 
-		    CreateAccessScope(mode));
+		    EncodeMode(mode));
 
 		    return (doa == null || doa.REC == null) ? null :
 		      new borReceiptReprint(this, doa, mode);
 	  }
 
 	  /// <summary>
-	  /// The scope is "V", with "F" appended in Full mode, giving "VF".
+	  /// The mode param is "V", with "F" appended in Full mode, giving "VF".
 	  /// </summary>
-	  private string CreateAccessScope(borReceiptReprintViewMode mode)
+	  private string EncodeMode(borReceiptReprintViewMode mode)
 	  {
-		  string AccessScope = "V";
+		  string param = "V";
 		  
 		  if (mode == borReceiptReprintViewMode.Full)
-		    AccessScope += "F";
+		    param += "F";
 
-		  return AccessScope;
+		  return param;
 	  }
   }
 }

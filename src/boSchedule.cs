@@ -34,7 +34,7 @@ namespace MELDADEX.RMS.BO
 		{
 			// Reads in view mode, "V" or "VF". Gives null when no record is found.
 			return ToClass(
-				(doaSchedule)this.GetRecord(ParamEncoder.EncodeKey(ID), ModifyMode(mode)),
+				(doaSchedule)this.GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode)),
 					mode);
 		}
 
@@ -45,7 +45,7 @@ namespace MELDADEX.RMS.BO
 		{
 			// Same as the ID form, but looks the schedule up by key text, exactly or loosely.
 			return ToClass(
-				(doaSchedule)this.GetRecord(ParamEncoder.EncodeKey(key, exact), ModifyMode(mode)),
+				(doaSchedule)this.GetRecord(ParamEncoder.EncodeKey(key, exact), EncodeMode(mode)),
 					mode);
 		}
 
@@ -77,13 +77,13 @@ namespace MELDADEX.RMS.BO
 		public borScheduleEdit Copy(int ID, borScheduleEditMode mode)
 		{
 			// Loads the source for edit first. A missing source gives null.
-			borScheduleEdit bizState = Edit(ID, mode);
-			if (bizState == null)
+			borScheduleEdit bor = Edit(ID, mode);
+			if (bor == null)
 				return null;
 			// Resets the loaded copy to Insert with ID 0, so saving it adds a new row and leaves
 			// the source row alone.
-			bizState.InitCopy();
-			return bizState;
+			bor.InitCopy();
+			return bor;
 		}
 
 
@@ -93,7 +93,7 @@ namespace MELDADEX.RMS.BO
 		/// <param name="mode">Editing mode</param>
 		public borScheduleEdit Edit(int ID, borScheduleEditMode mode)
 		{
-			var doa = (doaSchedule)GetRecord(ParamEncoder.EncodeKey(ID), ModifyMode(mode));
+			var doa = (doaSchedule)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode));
 			if (doa == null || doa.REC == null)
 				return null;
 			return new borScheduleEdit(this, doa, mode);
@@ -103,86 +103,86 @@ namespace MELDADEX.RMS.BO
 		/// <summary>
 		/// Update interface implementation
 		/// Timestamp synchronization implementation - VReader</summary>
-		/// <param name="bizState">Current business state (active business object)</param>
-		internal bool Resync(borSchedule bizState)
+		/// <param name="bor">Current business state (active business object)</param>
+		internal bool Resync(borSchedule bor)
 		{
 			// Re-reads with the same ID and view mode. When the record is gone, false is returned
 			// and the object keeps its old data.
 			doaSchedule doa = (doaSchedule)GetRecord(
-					ParamEncoder.EncodeKey(bizState.ID),
-					ModifyMode(bizState.ViewMode));
+					ParamEncoder.EncodeKey(bor.ID),
+					EncodeMode(bor.ViewMode));
 			if (doa == null || doa.REC == null)
 				return false;
 
-			bizState.bizInit(doa);
+			bor.bizInit(doa);
 			return true;
 		}
 
 		/// <summary>
 		/// Update interface - Timestamp synchronization implementation - VWriter</summary>
-		/// <param name="bizState">Current business state (active business object)</param>
-		internal bool Resync(borScheduleEdit bizState)
+		/// <param name="bor">Current business state (active business object)</param>
+		internal bool Resync(borScheduleEdit bor)
 		{
 			// The base check must pass first; otherwise false is returned without a read.
-			if (!ValidateResync(bizState))
+			if (!ValidateResync(bor))
 				return false;
 
 			doaSchedule doa = (doaSchedule)GetRecord(
-					ParamEncoder.EncodeKey(bizState.ID),
-					ModifyMode(bizState.Mode));
+					ParamEncoder.EncodeKey(bor.ID),
+					EncodeMode(bor.Mode));
 			if (doa == null || doa.REC == null)
 				return false;
 
 			// Reloads into the same instance, so existing references see the fresh data.
-			bizState.bizInit(doa);
+			bor.bizInit(doa);
 			return true;
 		}
 
 
 		/// <summary>
 		/// Update operations - by object</summary>
-		/// <param name="bizState">Current business state (active business object)</param>
-		internal void Update(borScheduleEdit bizState)
+		/// <param name="bor">Current business state (active business object)</param>
+		internal void Update(borScheduleEdit bor)
 		{
-			UpdateCore(bizState);
+			UpdateCore(bor);
 		}
 
 		/// <summary>
 		/// Delete operations - by object</summary>
-		/// <param name="bizState">Current business state (active business object)</param>
-		internal void Delete(borScheduleEdit bizState)
+		/// <param name="bor">Current business state (active business object)</param>
+		internal void Delete(borScheduleEdit bor)
 		{
-			DeleteCore(bizState);
+			DeleteCore(bor);
 		}
 
 
-		/// <param name="bizState">Current business state (active business object)</param>
-		internal doaSchedule Extract(borScheduleEdit bizState)
+		/// <param name="bor">Current business state (active business object)</param>
+		internal doaSchedule Extract(borScheduleEdit bor)
 		{
-			return (doaSchedule)ExtractCore(bizState, true);
+			return (doaSchedule)ExtractCore(bor, true);
 		}
 
 		/// <summary>
-		/// Encode key
+		/// Encode mode
 		/// </summary>
-		private string ModifyMode(borScheduleViewMode mode)
+		private string EncodeMode(borScheduleViewMode mode)
 		{
-			string key = "V";
+			string param = "V";
 			if (borScheduleViewMode.Full == mode)
-				key += "F";
-			return key;
+				param += "F";
+			return param;
 		}
 
 		/// <summary>
-		/// Encode key
+		/// Encode mode
 		/// </summary>
-		private string ModifyMode(borScheduleEditMode mode)
+		private string EncodeMode(borScheduleEditMode mode)
 		{
 			// Edit modes encode as "E" or "EF", apart from the view codes "V" or "VF".
-			string key = "E";
+			string param = "E";
 			if (borScheduleEditMode.Full == mode)
-				key += "F";
-			return key;
+				param += "F";
+			return param;
 		}
 
 	}

@@ -24,41 +24,41 @@ namespace MELDADEX.RMS.BO
 
         public Object Get(String key, String param)
         {
-            Int32 ID;
+            Int32 id;
             String code;
-            Int32? k;
+            Int32? match;
             dorSupplier rec;
             SqlDatabaseScope dbs = DefaultScope;
 
             // A plain key decodes to the ID. A code key searches the Code column, exactly for 0
             // and loosely otherwise.
-            k = ParamEncoder.EvaluateKey(key, out code);
+            match = ParamEncoder.EvaluateKey(key, out code);
 
-            if (!k.HasValue)
-                ID = ParamEncoder.DecodeKey(code);
+            if (!match.HasValue)
+                id = ParamEncoder.DecodeKey(code);
             else
             {
-                switch (k.Value)
+                switch (match.Value)
                 {
                     case 0:
 
-                        ID = Helper.FindRecordKeyExact(dbs, "Supplier", "ID", code, "Code");
+                        id = Helper.FindRecordKeyExact(dbs, "Supplier", "ID", code, "Code");
 
                         break;
 
                     default:
 
-                        ID = Helper.FindRecordKeyLoose(dbs, "Supplier", "ID", code, "Code");
+                        id = Helper.FindRecordKeyLoose(dbs, "Supplier", "ID", code, "Code");
 
                         break;
                 }
             }
 
             // No match or a missing row gives null.
-            if (ID == 0)
+            if (id == 0)
                 return null;
 
-            rec = DataAccess<doSupplier>().Get(dbs, ID);
+            rec = DataAccess<doSupplier>().Get(dbs, id);
 
             if (rec == null)
                 return null;

@@ -28,7 +28,7 @@ namespace MELDADEX.RMS.BO
 		{
 			// The view mode is passed as "V" or "VF" next to the encoded ID, so the operator can
 			// tell a plain read from a full read.
-			var doa = (doaTokenList)GetRecord(ParamEncoder.EncodeKey(ID), ModifyMode(mode));
+			var doa = (doaTokenList)GetRecord(ParamEncoder.EncodeKey(ID), EncodeMode(mode));
 			// A missing record gives null rather than an exception, so callers must check the
 			// result.
 			if (doa == null || doa.REC == null)
@@ -41,7 +41,7 @@ namespace MELDADEX.RMS.BO
 		/// <param name="exact">Indicates that key matching is to be exact</param>
 		public borToken Get(string key, bool exact, borTokenViewMode mode)
 		{
-			var doa = (doaTokenList)GetRecord(ParamEncoder.EncodeKey(key, exact), ModifyMode(mode));
+			var doa = (doaTokenList)GetRecord(ParamEncoder.EncodeKey(key, exact), EncodeMode(mode));
 			if (doa == null || doa.REC == null)
 				return null;
 			return new borToken(this, doa, mode);
@@ -49,15 +49,15 @@ namespace MELDADEX.RMS.BO
 
 
 		/// <summary>
-		/// Encode key
+		/// Encode mode
 		/// </summary>
-		private string ModifyMode(borTokenViewMode mode)
+		private string EncodeMode(borTokenViewMode mode)
 		{
 			// Any mode other than Full yields "V"; Full yields "VF".
-			var key = "V";
+			var param = "V";
 			if (borTokenViewMode.Full == mode)
-				key += "F";
-			return key;
+				param += "F";
+			return param;
 		}
 	}
 }

@@ -84,7 +84,7 @@ namespace MELDADEX.RMS.BO
 
         protected override Boolean EnableFieldChange => true;
         public void Update() => _parent.InternalUpdate(this);
-        public Boolean Resync() => _parent.ValidateResync(this);
+        public Boolean Resync() => _parent.ResyncRecord(this);
         public static borItemEdit Edit(IBusinessContext ctx, Int32 ID, borItemEditMode mode) => ((boItem)ObjectFactory.GetObject(typeof(boItem), ctx)).Edit(ID, mode);
     }
 }
