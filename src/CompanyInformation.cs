@@ -35,7 +35,7 @@ namespace MELDADEX.RMS.BO
                     break;
 
                 default: // POS and others
-                    // If the proxy returns null, data stays null and _data supplies an empty
+                    // If the proxy returns null, data stays null and Data supplies an empty
                     // record. The properties then read defaults instead of throwing.
                     data = (recCompanyInformation)Context.Proxy.Get(Context, typeof(aoConfiguration), ParamEncoder.EncodeKey(KEY));
                     break;
@@ -44,18 +44,18 @@ namespace MELDADEX.RMS.BO
         }
         
 		/// <summary><para>Gets the real data object settings.</para></summary>
-        private recCompanyInformation _data { get { return data ?? (data = new recCompanyInformation()); } }
+        private recCompanyInformation Data { get { return data ?? (data = new recCompanyInformation()); } }
 
         /// <summary><para>Gets the company name.</para></summary>
-        public string Name { get { return _data.Name; } }
+        public string Name { get { return Data.Name; } }
         
         /// <summary><para>Gets the VAT registration number.</para></summary>
-        public string VATRegNumber { get { return _data.VATRegNumber; } }
+        public string VATRegNumber { get { return Data.VATRegNumber; } }
                 
         /// <summary><para>Gets the VAT detail identifier.</para></summary>
-        public string VATDetailID { get { return _data.VATDetailID; } }
+        public string VATDetailID { get { return Data.VATDetailID; } }
         
         /// <summary><para>Gets the company address.</para></summary>
-        public IContactAddress Address { get { return _data.Address; } }
+        public IContactAddress Address { get { return Data.Address; } }
 	}
 }

@@ -20,21 +20,21 @@ namespace MELDADEX.RMS.BO
 		/// <summary><para>Loads the object state.</para></summary>
 		public override void Load()
 		{
-            // A null reply leaves data null. _data then supplies an empty record, so the
+            // A null reply leaves data null. Data then supplies an empty record, so the
             // properties read defaults instead of throwing.
             data = (recStoreConfiguration)Context.Proxy.Get(Context, typeof(aoConfiguration), ParamEncoder.EncodeKey(KEY));
         }
         
 		/// <summary><para>Gets the real data object settings.</para></summary>
-        private recStoreConfiguration _data { get { return data ?? (data = new recStoreConfiguration()); } }
+        private recStoreConfiguration Data { get { return data ?? (data = new recStoreConfiguration()); } }
 
         /// <summary><para>Gets the store identifier.</para></summary>
-        public int ID { get { return _data.StoreID; } }
+        public int ID { get { return Data.StoreID; } }
         
         /// <summary><para>Gets the cost update method.</para></summary>
-        public CostUpdateMethodEnum CostUpdateMethod { get { return _data.CostUpdateMethod; } }
+        public CostUpdateMethodEnum CostUpdateMethod { get { return Data.CostUpdateMethod; } }
         
         /// <summary><para>Gets the tax system.</para></summary>
-        public TaxSystemEnum TaxSystem { get { return _data.TaxSystem; } }
+        public TaxSystemEnum TaxSystem { get { return Data.TaxSystem; } }
 	}
 }

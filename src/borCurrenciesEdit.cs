@@ -92,7 +92,6 @@ namespace MELDADEX.RMS.BO
 
 		public override bool HasChanges()
 	  {
-			borCurrenciesEditMode dummy = Mode;	// Reverence local variaagble to stop compiler warnings
 		    return base.HasChanges();
 	  }
 
@@ -272,7 +271,7 @@ namespace MELDADEX.RMS.BO
 		  REC.Code = rec.Code;
 		  REC.LocaleID = rec.LocaleID;
 
-		  base.RegisterChange((string)null);
+		  base.RegisterChange(null);
 	  }
 
 	  public static borCurrenciesEdit Edit(IBusinessContext ctx, int ID, 

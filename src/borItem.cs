@@ -227,19 +227,19 @@ namespace MELDADEX.RMS.BO
         public DateTime? LastReceived { get { return REC.LastReceived; } }
 
         /// <summary>
-        /// These static helpers hide the base-class versions. Each one resolves the boItem for the
-        /// given context through ObjectFactory and passes the call on to it.
+        /// Static helpers. Each one resolves the boItem for the given context through ObjectFactory
+        /// and passes the call on to it.
         /// </summary>
-        public static new borItem GetSafe(IBusinessContext ctx, int ID, borItemViewMode mode)
+        public static borItem GetSafe(IBusinessContext ctx, int ID, borItemViewMode mode)
         { return ((boItem)ObjectFactory.GetObject(typeof(boItem), ctx)).GetSafe(ID, mode); }
         
-        public static new borItem Get(IBusinessContext ctx, int ID, borItemViewMode mode)
+        public static borItem Get(IBusinessContext ctx, int ID, borItemViewMode mode)
         { return ((boItem)ObjectFactory.GetObject(typeof(boItem), ctx)).Get(ID, mode); }
 
         /// <summary>
         /// The exact flag is passed on unchanged to boItem.Get.
         /// </summary>
-        public static new borItem Get(IBusinessContext ctx, string key, bool exact, borItemViewMode mode) 
+        public static borItem Get(IBusinessContext ctx, string key, bool exact, borItemViewMode mode) 
         { return ((boItem)ObjectFactory.GetObject(typeof(boItem), ctx)).Get(key, exact, mode); }
     }
 }

@@ -77,7 +77,7 @@ namespace MELDADEX.RMS.BO
 			if (loDepartment != null)
 			{
 				// The cache is kept only while it points at the same non-zero ID as the record.
-				// Otherwise it is dropped and the Mfe getter reloads it on next use.
+				// Otherwise it is dropped and the DepartmentLookup getter reloads it on next use.
 				if (REC.DepartmentID != 0 && REC.DepartmentID == loDepartment.ID)
 				{
 					// consistent: do nothing
@@ -327,7 +327,7 @@ namespace MELDADEX.RMS.BO
 
 		public string DepartmentCode
 		{
-			get { return REC.DepartmentID == 0 ? String.Empty : MfeDepartment.Code; }
+			get { return REC.DepartmentID == 0 ? String.Empty : DepartmentLookup.Code; }
 			set
 			{
 				lorDepartment lo = null;
@@ -348,10 +348,10 @@ namespace MELDADEX.RMS.BO
 
 		public string DepartmentName
 		{
-			get { return REC.DepartmentID == 0 ? null : MfeDepartment.Name; }
+			get { return REC.DepartmentID == 0 ? null : DepartmentLookup.Name; }
 		}
 
-		private lorDepartment MfeDepartment
+		private lorDepartment DepartmentLookup
 		{
 			get
 			{
@@ -396,7 +396,7 @@ namespace MELDADEX.RMS.BO
 
 		public string CategoryCode
 		{
-			get { return REC.CategoryID == 0 ? String.Empty : MfeCategory.Code; }
+			get { return REC.CategoryID == 0 ? String.Empty : CategoryLookup.Code; }
 			set
 			{
 				lorCategory lo = null;
@@ -415,10 +415,10 @@ namespace MELDADEX.RMS.BO
 
 		public string CategoryName
 		{
-			get { return REC.CategoryID == 0 ? null : MfeCategory.Name; }
+			get { return REC.CategoryID == 0 ? null : CategoryLookup.Name; }
 		}
 
-		private lorCategory MfeCategory
+		private lorCategory CategoryLookup
 		{
 			get
 			{
@@ -459,7 +459,7 @@ namespace MELDADEX.RMS.BO
 
 		public string TaxCode
 		{
-			get { return REC.TaxID == 0 ? String.Empty : MfeItemTax.Code; }
+			get { return REC.TaxID == 0 ? String.Empty : ItemTaxLookup.Code; }
 			set
 			{
 				lorItemTax lo = null;
@@ -478,10 +478,10 @@ namespace MELDADEX.RMS.BO
 
 		public string TaxName
 		{
-			get { return REC.TaxID == 0 ? null : MfeItemTax.Name; }
+			get { return REC.TaxID == 0 ? null : ItemTaxLookup.Name; }
 		}
 
-		private lorItemTax MfeItemTax
+		private lorItemTax ItemTaxLookup
 		{
 			get
 			{
@@ -527,7 +527,7 @@ namespace MELDADEX.RMS.BO
 
 		public string QuantityDiscountCode
 		{
-			get { return REC.QuantityDiscountID == 0 ? String.Empty : MfeQuantityDiscount.Code; }
+			get { return REC.QuantityDiscountID == 0 ? String.Empty : QuantityDiscountLookup.Code; }
 			set
 			{
 				lorQuantityDiscount lo = null;
@@ -546,10 +546,10 @@ namespace MELDADEX.RMS.BO
 
 		public string QuantityDiscountName
 		{
-			get { return REC.QuantityDiscountID == 0 ? null : MfeQuantityDiscount.Name; }
+			get { return REC.QuantityDiscountID == 0 ? null : QuantityDiscountLookup.Name; }
 		}
 
-		private lorQuantityDiscount MfeQuantityDiscount
+		private lorQuantityDiscount QuantityDiscountLookup
 		{
 			get
 			{
@@ -838,14 +838,14 @@ namespace MELDADEX.RMS.BO
 						throw (new ValidationException(ResAppText.ValueInvalid(rhSchedule.TableName, rhSysRecord.Field.ID, value)));
 					}
 				}
-				SetSchedule(lo);
+				SetSaleSchedule(lo);
 				RegisterChange("SaleScheduleID");
 			}
 		}
 
 		public string SaleScheduleCode
 		{
-			get { return REC.SaleScheduleID == 0 ? String.Empty : MfeSchedule.Code; }
+			get { return REC.SaleScheduleID == 0 ? String.Empty : SaleScheduleLookup.Code; }
 			set
 			{
 				lorSchedule lo = null;
@@ -857,17 +857,17 @@ namespace MELDADEX.RMS.BO
 						throw (new ValidationException(ResAppText.ValueInvalid(rhSchedule.TableName, rhSchedule.Field.Description, value)));
 					}
 				}
-				SetSchedule(lo);
+				SetSaleSchedule(lo);
 				RegisterChange("SaleScheduleID");
 			}
 		}
 
 		public string SaleScheduleName
 		{
-			get { return REC.SaleScheduleID == 0 ? null : MfeSchedule.Name; }
+			get { return REC.SaleScheduleID == 0 ? null : SaleScheduleLookup.Name; }
 		}
 
-		private lorSchedule MfeSchedule
+		private lorSchedule SaleScheduleLookup
 		{
 			get
 			{
@@ -880,7 +880,7 @@ namespace MELDADEX.RMS.BO
 			}
 		}
 
-		private void SetSchedule(lorSchedule value)
+		private void SetSaleSchedule(lorSchedule value)
 		{
 			loSaleSchedule = value;
 			REC.SaleScheduleID = value == null ? 0 : value.ID;
@@ -1257,14 +1257,14 @@ namespace MELDADEX.RMS.BO
 						throw (new ValidationException(ResAppText.ValueInvalid(rhSchedule.TableName, rhSysRecord.Field.ID, value)));
 					}
 				}
-				SetSchedule2(lo);
+				SetBlockSalesSchedule(lo);
 				RegisterChange("BlockSalesScheduleID");
 			}
 		}
 
 		public string BlockSalesScheduleCode
 		{
-			get { return REC.BlockSalesScheduleID == 0 ? String.Empty : MfeSchedule2.Code; }
+			get { return REC.BlockSalesScheduleID == 0 ? String.Empty : BlockSalesScheduleLookup.Code; }
 			set
 			{
 				lorSchedule lo = null;
@@ -1276,17 +1276,17 @@ namespace MELDADEX.RMS.BO
 						throw (new ValidationException(ResAppText.ValueInvalid(rhSchedule.TableName, rhSchedule.Field.Description, value)));
 					}
 				}
-				SetSchedule2(lo);
+				SetBlockSalesSchedule(lo);
 				RegisterChange("BlockSalesScheduleID");
 			}
 		}
 
 		public string BlockSalesScheduleName
 		{
-			get { return REC.BlockSalesScheduleID == 0 ? null : MfeSchedule2.Name; }
+			get { return REC.BlockSalesScheduleID == 0 ? null : BlockSalesScheduleLookup.Name; }
 		}
 
-		private lorSchedule MfeSchedule2
+		private lorSchedule BlockSalesScheduleLookup
 		{
 			get
 			{
@@ -1299,7 +1299,7 @@ namespace MELDADEX.RMS.BO
 			}
 		}
 
-		private void SetSchedule2(lorSchedule value)
+		private void SetBlockSalesSchedule(lorSchedule value)
 		{
 			loBlockSalesSchedule = value;
 			// Cache and record ID are set together, so RecordBuild keeps the cache.

@@ -23,11 +23,11 @@ namespace MELDADEX.RMS.BO
 		//  ------------------------------------------------------------
 		//  IMPLEMENTATION
 		//  ------------------------------------------------------------
-		/// <summary>Business state code</summary>
-		private borScheduleViewMode bizState;
+		/// <summary>View mode the record was loaded in</summary>
+		private borScheduleViewMode _mode;
 
 		/// <summary>Save parent business object</summary>
-		private boSchedule bizParent;
+		private boSchedule _parent;
 
 		/// <summary>
 		/// Only boSchedule creates instances, and a loaded record is required.
@@ -36,8 +36,8 @@ namespace MELDADEX.RMS.BO
 		{
 			if (parent == null) throw new ArgumentNullException("parent");
 			if (doa == null || doa.REC == null) throw new ArgumentNullException("record");
-			bizParent = parent;
-			bizState = mode;
+			_parent = parent;
+			_mode = mode;
 			// bizInit is also called by boSchedule.Resync to reload this same instance.
 			bizInit(doa);
 		}
@@ -54,7 +54,7 @@ namespace MELDADEX.RMS.BO
 		/// <summary>
 		/// Exposed so Resync re-reads with the mode this object was loaded in.
 		/// </summary>
-		internal borScheduleViewMode ViewMode { get { return bizState; } }
+		internal borScheduleViewMode ViewMode { get { return _mode; } }
 
 		//  ------------------------------------------------------------
 		/// <summary>Record ID</summary>
@@ -67,7 +67,7 @@ namespace MELDADEX.RMS.BO
 		public ScheduleIncrement Increment { get { return REC.Increment; } }
 
 		//  ------------------------------------------------------------
-		public bool Resync() { return bizParent.Resync(this); }
+		public bool Resync() { return _parent.Resync(this); }
 
 
 		/// <summary>

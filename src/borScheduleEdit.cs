@@ -24,11 +24,11 @@ namespace MELDADEX.RMS.BO
 		//  ------------------------------------------------------------
 		//  IMPLEMENTATION
 		//  ------------------------------------------------------------
-		/// <summary>Business state code</summary>
-		private borScheduleEditMode bizState;
+		/// <summary>Edit mode the record was opened in</summary>
+		private borScheduleEditMode _mode;
 
 		/// <summary>Business class parent object</summary>
-		private boSchedule bizParent;
+		private boSchedule _parent;
 
 		/// <summary>
 		/// Detached form used by boSchedule.Init. The mode is always Full and the record always
@@ -38,8 +38,8 @@ namespace MELDADEX.RMS.BO
 		{
 			if (parent == null)
 				throw new ArgumentNullException("parent");
-			bizParent = parent;
-			bizState = borScheduleEditMode.Full;
+			_parent = parent;
+			_mode = borScheduleEditMode.Full;
 			dorSchedule rec = new dorSchedule();
 			// Insert state makes aoSchedule.Update demand a non-blank Description on save.
 			rec.RecState = DataRecState.Added;
@@ -53,8 +53,8 @@ namespace MELDADEX.RMS.BO
 		{
 			if (parent == null) throw new ArgumentNullException("parent");
 			if (doa == null || doa.REC == null) throw new ArgumentNullException("record");
-			bizParent = parent;
-			bizState = mode;
+			_parent = parent;
+			_mode = mode;
 			RecordInit(doa.REC);
 		}
 
@@ -99,10 +99,10 @@ namespace MELDADEX.RMS.BO
 
 		/// <summary>Business state. This property describes the editing (business) mode 
 		/// the business instance is editing.</summary>
-		public borScheduleEditMode Mode { get { return bizState; } }
+		public borScheduleEditMode Mode { get { return _mode; } }
 
 		/// <summary>Owner of the object instance</summary>
-		internal boSchedule bizOwner { get { return bizParent; } }
+		internal boSchedule bizOwner { get { return _parent; } }
 
 		public override bool HasChanges()
 		{
@@ -167,11 +167,11 @@ namespace MELDADEX.RMS.BO
 
 		protected override void RecordBeforeUpdate() { }
 
-		public void Update() { bizParent.Update(this); }
+		public void Update() { _parent.Update(this); }
 
-		public void Delete() { bizParent.Delete(this); }
+		public void Delete() { _parent.Delete(this); }
 
-		public bool Resync() { return bizParent.Resync(this); }
+		public bool Resync() { return _parent.Resync(this); }
 
 
 		public IScheduleRecord GetRecord()

@@ -22,11 +22,11 @@ namespace MELDADEX.RMS.BO
 		//  ------------------------------------------------------------
 		//  IMPLEMENTATION
 		//  ------------------------------------------------------------
-		/// <summary>Business state code</summary>
-		private borTokenViewMode bizState;
+		/// <summary>View mode the record was loaded in</summary>
+		private borTokenViewMode _mode;
 
 		/// <summary>Save parent business object</summary>
-		private boToken bizParent;
+		private boToken _parent;
 
 		/// <summary>
 		/// Only boToken creates instances. Both the parent and a loaded record are required, so a
@@ -36,8 +36,8 @@ namespace MELDADEX.RMS.BO
 		{
 			if (parent == null) throw new ArgumentNullException("parent");
 			if (doa == null || doa.REC == null) throw new ArgumentNullException("record");
-			bizParent = parent;
-			bizState = mode;
+			_parent = parent;
+			_mode = mode;
 			// Every field property below reads straight from the record set here and has no
 			// setter.
 			RecordInit(doa.REC);

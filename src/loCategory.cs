@@ -17,7 +17,7 @@ namespace MELDADEX.RMS.BO
 		public override void Load ()
 		{
 			int v_loop;
-			loDepartment v_par;
+			loDepartment v_departments;
 			lorCategory v_rec;
 			dorCategory v_dor;
 			dolRecord<dorCategory> v_res;
@@ -26,7 +26,7 @@ namespace MELDADEX.RMS.BO
 			
 			// Departments are fetched once before the loop so each category can copy its
 			// department's code and name.
-			v_par = Context.Dictionary.Get<loDepartment>();
+			v_departments = Context.Dictionary.Get<loDepartment>();
 			v_res = base.BaseSelect();
 			
 			if (v_res != null && v_res.List != null)
@@ -34,7 +34,7 @@ namespace MELDADEX.RMS.BO
 				for(v_loop=0; v_loop < v_res.List.Length; v_loop ++)
 				{
 					v_dor = v_res.List[v_loop];
-					v_rec = new lorCategory(this, v_dor, v_par[v_dor.DepartmentID]);
+					v_rec = new lorCategory(this, v_dor, v_departments[v_dor.DepartmentID]);
 					v_rec.Tag = v_dor.Name;
 					
 					HT.Add(v_rec.ID, v_rec);
@@ -65,20 +65,20 @@ namespace MELDADEX.RMS.BO
             else if (zero == false)
                 r.Add(_blank); //select blank
 
-            foreach (_lorBase lor in LS)
+            foreach (lorCategory lor in LS)
                 if (lor.IsValid)
-                    if ((((lorCategory)lor).DepartmentID == departmentid))
-                        r.Add((lorCategory)lor);
+                    if (lor.DepartmentID == departmentid)
+                        r.Add(lor);
 
             return r.ToArray();
         }
 
         public int StoreToHQ(int ID)
         {
-            lorCategory outval;
+            lorCategory category;
             // 0 is returned both for ID 0 and for an ID that was not loaded, so 0 means no
             // mapping.
-            if ((ID != 0) && (this.HT.TryGetValue(ID, out outval))) return outval.HQID;
+            if ((ID != 0) && (this.HT.TryGetValue(ID, out category))) return category.HQID;
             return 0;
         }
 
@@ -87,8 +87,8 @@ namespace MELDADEX.RMS.BO
             // Linear scan in load order; the first category with a matching HQID wins. 0 means
             // none matched or ID was 0.
             if (ID != 0)
-                foreach (lorCategory lo in this.LS)
-                    if (lo.HQID == ID) return lo.ID;
+                foreach (lorCategory lor in this.LS)
+                    if (lor.HQID == ID) return lor.ID;
 
             return 0;
         }

@@ -44,10 +44,10 @@ namespace MELDADEX.RMS.BO
 
         public int StoreToHQ(int ID)
         {
-            lorDepartment outval;
+            lorDepartment department;
             // 0 is returned for ID 0 and for an ID not loaded, so callers cannot tell the two
             // apart.
-            if ((ID != 0) && (this.HT.TryGetValue(ID, out outval))) return outval.HQID;
+            if ((ID != 0) && (this.HT.TryGetValue(ID, out department))) return department.HQID;
             return 0;
         }
 
@@ -56,8 +56,8 @@ namespace MELDADEX.RMS.BO
             // Scans in load order and returns the first store ID whose HQID matches. 0 means none
             // matched.
             if (ID != 0)
-                foreach (lorDepartment lo in this.LS)
-                    if (lo.HQID == ID) return lo.ID;
+                foreach (lorDepartment lor in this.LS)
+                    if (lor.HQID == ID) return lor.ID;
 
             return 0;
         }

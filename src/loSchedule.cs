@@ -27,26 +27,26 @@ namespace MELDADEX.RMS.BO
 			v_res = base.BaseSelect();
             v_list = new List<dorSchedule>();
             v_pagecount = 0;
-            int cPage = 0;
+            int v_currentPage = 0;
             // A failure while converting the base rows is swallowed, including a null select
             // result. The list then keeps only the rows converted so far, and pages and current
             // page stay 0.
             try
             {
-                dorScheduleBase[] z = v_res.List;
-                for (int x = 0; x < z.Length; x++)
+                dorScheduleBase[] baseRows = v_res.List;
+                for (int x = 0; x < baseRows.Length; x++)
                 {
                     // Each base row is wrapped in a dorSchedule so the result can be typed for
                     // lorSchedule.
-                    dorSchedule v_o = new dorSchedule(z[x]); v_list.Add(v_o);
+                    v_list.Add(new dorSchedule(baseRows[x]));
                 }
                 v_pagecount = v_res.Pages;
-                cPage = v_res.CurrentPage;
+                v_currentPage = v_res.CurrentPage;
 
             }
             catch (Exception) { };
             // The paging values from the select are carried over to the rebuilt result.
-            v_dlr = new dolRecord<dorSchedule>(v_list.ToArray(), v_pagecount, cPage);
+            v_dlr = new dolRecord<dorSchedule>(v_list.ToArray(), v_pagecount, v_currentPage);
             if (v_dlr != null && v_dlr.List != null)
             {
                 for (v_loop = 0; v_loop < v_dlr.List.Length; v_loop++)

@@ -54,10 +54,10 @@ namespace MELDADEX.RMS.BO
 
             // Only valid tenders of exactly the given type are returned, in load order. If none
             // match, the array is empty.
-            foreach (_lorBase lor in LS)
+            foreach (lorTender lor in LS)
                 if (lor.IsValid &&
-                    ((lorTender)lor).Type == type)
-                    ret.Add((lorTender)lor);
+                    lor.Type == type)
+                    ret.Add(lor);
 
             return ret.ToArray();
         }

@@ -12,8 +12,8 @@ namespace MELDADEX.RMS.BO
 	public class lorDepartment : lorBase
 	{
 		// Fields...
-		private loDepartment loDepartment;
-		private dorDepartment m_lo;
+		private loDepartment m_parent;
+		private dorDepartment m_dor;
 		
 		/// <summary><para>Constructor</para></summary>
 		internal lorDepartment (loDepartment parent, int id, string code)
@@ -22,14 +22,14 @@ namespace MELDADEX.RMS.BO
 			if (parent == null) { throw new ArgumentNullException("parent"); }
 			
 			// Variables...
-			this.loDepartment = parent;
+			this.m_parent = parent;
 			
-			m_lo = new dorDepartment();
-			this.m_lo.ID = id;
-			this.m_lo.Code = code;
+			m_dor = new dorDepartment();
+			this.m_dor.ID = id;
+			this.m_dor.Code = code;
 			// A lazy record for a non-zero id is marked inactive, so an unknown id stays out of
 			// selections. The id-0 entry stays active.
-			this.m_lo.Inactive = (id == 0 ? false : true );
+			this.m_dor.Inactive = (id == 0 ? false : true );
 		}
 		
 		/// <summary><para>Constructor</para></summary>
@@ -40,26 +40,26 @@ namespace MELDADEX.RMS.BO
 			if (dor == null) { throw new ArgumentNullException("record"); }
 			
 			// Variables...
-			this.loDepartment = parent;
+			this.m_parent = parent;
 			// The row is kept by reference, so the property values follow it.
-			m_lo = dor;
+			m_dor = dor;
 		}
 		
 		/// <summary><para>Gets the object unique identifier.</para></summary>
-		public override int ID { get { return m_lo.ID; } }
+		public override int ID { get { return m_dor.ID; } }
 		
 		/// <summary><para>Gets the unique key used to identify this object.</para></summary>
-		public override string Code { get { return m_lo.Code; } }
+		public override string Code { get { return m_dor.Code; } }
 		
 		/// <summary><para>Get a description of the object.</para></summary>
-		public override string Name { get { return m_lo.Name; } }
+		public override string Name { get { return m_dor.Name; } }
 
         /// <summary><para>Gets if this object is inactive and must be remove for selections.</para></summary>
-        public override bool Inactive { get { return m_lo.Inactive; } }
+        public override bool Inactive { get { return m_dor.Inactive; } }
 
 
         /// <summary><para>Hq.</para></summary>
-        public int HQID { get { return m_lo.HQID; } }
+        public int HQID { get { return m_dor.HQID; } }
 
 	}
 }

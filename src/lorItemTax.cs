@@ -13,8 +13,8 @@ namespace MELDADEX.RMS.BO
 	public class lorItemTax : lorBase
 	{
 		// Fields...
-		private loItemTax loItemTax;
-		private dorItemTax m_lo;
+		private loItemTax m_parent;
+		private dorItemTax m_dor;
 		
 		/// <summary><para>Constructor</para></summary>
 		internal lorItemTax (loItemTax parent, int id, string code)
@@ -23,14 +23,14 @@ namespace MELDADEX.RMS.BO
 			if (parent == null) { throw new ArgumentNullException("parent"); }
 			
 			// Variables...
-			this.loItemTax = parent;
+			this.m_parent = parent;
 			
-			m_lo = new dorItemTax();
-			this.m_lo.ID = id;
-			this.m_lo.Code = code;
+			m_dor = new dorItemTax();
+			this.m_dor.ID = id;
+			this.m_dor.Code = code;
 			// A lazy record for a non-zero id is marked inactive, so an unknown tax stays out of
 			// selections. The id-0 entry stays active.
-			this.m_lo.Inactive = (id == 0 ? false : true );
+			this.m_dor.Inactive = (id == 0 ? false : true );
 		}
 		
 		/// <summary><para>Constructor</para></summary>
@@ -41,25 +41,25 @@ namespace MELDADEX.RMS.BO
 			if (dor == null) { throw new ArgumentNullException("record"); }
 			
 			// Variables...
-			this.loItemTax = parent;
-			m_lo = dor;
+			this.m_parent = parent;
+			m_dor = dor;
 		}
 		
 		/// <summary><para>Gets the object unique identifier.</para></summary>
-		public override int ID { get { return m_lo.ID; } }
+		public override int ID { get { return m_dor.ID; } }
 		
 		/// <summary><para>Gets the unique key used to identify this object.</para></summary>
-		public override string Code { get { return m_lo.Code; } }
+		public override string Code { get { return m_dor.Code; } }
 		
 		/// <summary><para>Get a description of the object.</para></summary>
-		public override string Name { get { return m_lo.Description; } }
+		public override string Name { get { return m_dor.Description; } }
 
         /// <summary><para>Gets if this object is inactive and must be remove for selections.</para></summary>
-        public override bool Inactive { get { return m_lo.Inactive; } }
+        public override bool Inactive { get { return m_dor.Inactive; } }
 
 
         /// <summary><para>HQ.</para></summary>
-        public int HQID { get { return m_lo.HQID; } }
+        public int HQID { get { return m_dor.HQID; } }
 
 	}
 }

@@ -13,8 +13,8 @@ namespace MELDADEX.RMS.BO
 	public class lorQuantityDiscount : lorBase
 	{
 		// Fields...
-		private loQuantityDiscount loQuantityDiscount;
-		private dorQuantityDiscount m_lo;
+		private loQuantityDiscount m_parent;
+		private dorQuantityDiscount m_dor;
 		
 		/// <summary><para>Constructor</para></summary>
 		internal lorQuantityDiscount (loQuantityDiscount parent, int id, string code)
@@ -23,14 +23,14 @@ namespace MELDADEX.RMS.BO
 			if (parent == null) { throw new ArgumentNullException("parent"); }
 			
 			// Variables...
-			this.loQuantityDiscount = parent;
+			this.m_parent = parent;
 			
-			m_lo = new dorQuantityDiscount();
-			this.m_lo.ID = id;
-            this.m_lo.Description = code;
+			m_dor = new dorQuantityDiscount();
+			this.m_dor.ID = id;
+            this.m_dor.Description = code;
             // A lazy record with a positive id is marked inactive, so an id missing from the
             // loaded list drops out of selections. Zero and negative ids stay active.
-            this.m_lo.Inactive = (id > 0 ? true : false);
+            this.m_dor.Inactive = (id > 0 ? true : false);
 		}
 		
 		/// <summary><para>Constructor</para></summary>
@@ -41,26 +41,26 @@ namespace MELDADEX.RMS.BO
 			if (dor == null) { throw new ArgumentNullException("record"); }
 			
 			// Variables...
-			this.loQuantityDiscount = parent;
+			this.m_parent = parent;
 			// The row is held by reference, so changes to it show through these properties.
-			m_lo = dor;
+			m_dor = dor;
 		}
 		
 		/// <summary><para>Gets the object unique identifier.</para></summary>
-		public override int ID { get { return m_lo.ID; } }
+		public override int ID { get { return m_dor.ID; } }
 		
 		/// <summary><para>Gets the unique key used to identify this object.</para></summary>
-		public override string Code { get { return m_lo.Description; } }
+		public override string Code { get { return m_dor.Description; } }
 
         /// <summary><para>Description</para></summary>
-        public override string Name { get { return m_lo.Description; } }
+        public override string Name { get { return m_dor.Description; } }
 
         /// <summary><para>Gets if this object is inactive and must be remove for selections.</para></summary>
-        public override bool Inactive { get { return m_lo.Inactive; } }
+        public override bool Inactive { get { return m_dor.Inactive; } }
 
 
         /// <summary><para>Gets the headquarters identifier.</para></summary>
-        public int HQID { get { return m_lo.HQID; } }
+        public int HQID { get { return m_dor.HQID; } }
 
 	}
 }

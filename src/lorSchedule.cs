@@ -12,8 +12,8 @@ namespace MELDADEX.RMS.BO
 	public class lorSchedule : lorBase
 	{
 		// Fields...
-		private loSchedule loSchedule;
-		private dorSchedule m_lo;
+		private loSchedule m_parent;
+		private dorSchedule m_dor;
 		private bool m_inactive;
 		
 		/// <summary><para>Constructor</para></summary>
@@ -23,14 +23,14 @@ namespace MELDADEX.RMS.BO
 			if (parent == null) { throw new ArgumentNullException("parent"); }
 			
 			// Variables...
-			this.loSchedule = parent;
+			this.m_parent = parent;
 			
 			// A lazy record for a non-zero id is inactive, so an unknown schedule stays out of
 			// selections. Loaded schedules are always active.
-			m_lo = new dorSchedule();
+			m_dor = new dorSchedule();
 			m_inactive = (id != 0);
-            this.m_lo.ID = id;
-			this.m_lo.Description = code;
+            this.m_dor.ID = id;
+			this.m_dor.Description = code;
 		}
 		
 		/// <summary><para>Constructor</para></summary>
@@ -41,25 +41,25 @@ namespace MELDADEX.RMS.BO
 			if (dor == null) { throw new ArgumentNullException("record"); }
 			
 			// Variables...
-			this.loSchedule = parent;
-			m_lo = dor;
+			this.m_parent = parent;
+			m_dor = dor;
 		}
 		
 		/// <summary><para>Gets the object unique identifier.</para></summary>
-		public override int ID { get { return m_lo.ID; } }
+		public override int ID { get { return m_dor.ID; } }
 		
 		/// <summary><para>Gets the unique key used to identify this object.</para></summary>
-		public override string Code { get { return m_lo.Description; } }
+		public override string Code { get { return m_dor.Description; } }
 		
 		/// <summary><para>Get a description of the object.</para></summary>
-		public override string Name { get { return m_lo.Description; } }
+		public override string Name { get { return m_dor.Description; } }
 
         /// <summary><para>Gets if this object is inactive and must be remove for selections.</para></summary>
         public override bool Inactive { get { return m_inactive; } }
 
 
         /// <summary><para>Hq.</para></summary>
-        public int HQID { get { return m_lo.HQID; } }
+        public int HQID { get { return m_dor.HQID; } }
 
 	}
 }

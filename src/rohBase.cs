@@ -44,9 +44,9 @@ namespace MELDADEX.RMS.BO
                 // not picked up by this helper.
                 if (_cominfo == null)
                 {
-                    SettingsRms st = _ctx.Get<SettingsRms>();
+                    SettingsRms settings = _ctx.Get<SettingsRms>();
                     // Throws if the settings hold no company.
-                    _cominfo = new rorCompanyInformation(st.Company);
+                    _cominfo = new rorCompanyInformation(settings.Company);
                 }
 
                 return _cominfo;
@@ -61,7 +61,7 @@ namespace MELDADEX.RMS.BO
 
     public class rorCompanyInformation : rorBase
     {
-        private ICompany _cpy;
+        private ICompany _company;
 
         internal rorCompanyInformation(ICompany company)
         {
@@ -69,22 +69,22 @@ namespace MELDADEX.RMS.BO
             if (company == null)
                 throw new ArgumentNullException("company");
 
-            _cpy = company;
+            _company = company;
         }
 
         public string Name
         {
-            get { return _cpy.Name; }
+            get { return _company.Name; }
         }
 
         public string VATRegNumber
         {
-            get { return _cpy.VATRegNumber; }
+            get { return _company.VATRegNumber; }
         }
 
         public IContactAddress Address
         {
-            get { return _cpy.Address; }
+            get { return _company.Address; }
         }
     }
 }

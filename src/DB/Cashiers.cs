@@ -139,7 +139,7 @@ namespace MELDADEX.RMS.DB
 
 		public dorCashiers Get(SqlDatabaseScope scope, int id)
 		{
-			return Read(scope.LoadOne<dorCashiers>(Select + " WHERE c.ID = @ID", "@ID", id));
+			return WithPlainPassword(scope.LoadOne<dorCashiers>(Select + " WHERE c.ID = @ID", "@ID", id));
 		}
 
 		/// <summary>Inserts a new record (setting its ID) or updates the stored one; the password is stored encrypted.
@@ -154,7 +154,7 @@ namespace MELDADEX.RMS.DB
 				dor.ID = scope.Insert("Cashier", dor, Columns);
 			else
 				scope.Update("Cashier", "ID", dor, Columns);
-			scope.Execute("UPDATE Cashier SET Password = @Password WHERE ID = @ID", "@Password", Seal(dor.Password), "@ID", dor.ID);
+			scope.Execute("UPDATE Cashier SET Password = @Password WHERE ID = @ID", "@Password", EncryptPassword(dor.Password), "@ID", dor.ID);
 			dor.AcceptChanges();
 		}
 
@@ -167,7 +167,7 @@ namespace MELDADEX.RMS.DB
 		/// <summary>The cashier with that number, its password decrypted, else null. The caller compares the password.</summary>
 		public static dorCashiers Login(SqlDatabaseScope scope, string number, string password)
 		{
-			return Read(scope.LoadOne<dorCashiers>(Select + " WHERE c.Number = @Number COLLATE NOCASE", "@Number", number));
+			return WithPlainPassword(scope.LoadOne<dorCashiers>(Select + " WHERE c.Number = @Number COLLATE NOCASE", "@Number", number));
 		}
 
 		/// <summary>The password configuration rows.</summary>
@@ -193,7 +193,7 @@ namespace MELDADEX.RMS.DB
 		{
 			using (SqlDatabase db = new SqlDatabase(connectionString))
 				db.DefaultScope.Execute("UPDATE Cashier SET Password = @Password, PasswordResetFlag = 0, PasswordChangedDate = @Now, LastUpdated = @Now"
-					+ " WHERE Number = @Number COLLATE NOCASE", "@Password", Seal(password), "@Now", DateTime.Now, "@Number", number);
+					+ " WHERE Number = @Number COLLATE NOCASE", "@Password", EncryptPassword(password), "@Now", DateTime.Now, "@Number", number);
 		}
 
 		/// <summary>Stores the failed logon count; LastUpdated marks when the lockout period starts.</summary>
@@ -229,7 +229,7 @@ namespace MELDADEX.RMS.DB
 		public static dorCashiers[] GetManagerRoleNotAssignedCashiers(SqlDatabaseScope scope)
 		{
 			dorCashiers[] list = scope.Load<dorCashiers>(Select + " WHERE m.ID IS NULL ORDER BY c.Number");
-			foreach (dorCashiers dor in list) Read(dor);
+			foreach (dorCashiers dor in list) WithPlainPassword(dor);
 			return list;
 		}
 
@@ -240,19 +240,19 @@ namespace MELDADEX.RMS.DB
 			return id;
 		}
 
-		internal static T Read<T>(T dor) where T : dorCashiersBase
+		internal static T WithPlainPassword<T>(T dor) where T : dorCashiersBase
 		{
-			if (dor != null) dor.Password = Open(dor.Password);
+			if (dor != null) dor.Password = DecryptPassword(dor.Password);
 			return dor;
 		}
 
-		private static string Seal(string password)
+		private static string EncryptPassword(string password)
 		{
 			return string.IsNullOrEmpty(password) ? string.Empty : Cryptographer.Encrypt(password);
 		}
 
 		/// <summary>The decrypted password; a stored text that is no cipher is a plain password.</summary>
-		private static string Open(string stored)
+		private static string DecryptPassword(string stored)
 		{
 			if (string.IsNullOrEmpty(stored)) return string.Empty;
 			try { return Cryptographer.Decrypt(stored); }
@@ -267,7 +267,7 @@ namespace MELDADEX.RMS.DB
 		public static dolRecord<dorCashiersBase> Get(SqlDatabaseScope scope, rrTableQuery query, int id, string param)
 		{
 			dorCashiersBase[] list = scope.Load<dorCashiersBase>("SELECT * FROM (" + doCashiers.Select + ") WHERE @ID = 0 OR ID = @ID ORDER BY Number, ID", "@ID", id);
-			foreach (dorCashiersBase dor in list) doCashiers.Read(dor);
+			foreach (dorCashiersBase dor in list) doCashiers.WithPlainPassword(dor);
 			return new dolRecord<dorCashiersBase>(list);
 		}
 	}

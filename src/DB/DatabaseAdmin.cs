@@ -19,17 +19,17 @@ namespace MELDADEX.RMS.DB
 	public class DatabaseAdmin : DatabaseAdminBase
 	{
 		private static readonly int[] Supported = { 2, 3 };
-		private readonly int _number;
+		private readonly int _databaseVersion;
 
-		public DatabaseAdmin(ModuleDescriptor module, int number) : base(module)
+		public DatabaseAdmin(ModuleDescriptor module, int databaseVersion) : base(module)
 		{
-			_number = number;
+			_databaseVersion = databaseVersion;
 		}
 
 		public override bool Check(SqlDatabaseScope scope)
 		{
-			if (Supported.Contains(_number)) return true;
-			ErrorMessage = string.Format("{0} {1} does not support database version {2}.", Module.Name, Module.Version, _number);
+			if (Supported.Contains(_databaseVersion)) return true;
+			ErrorMessage = string.Format("{0} {1} does not support database version {2}.", Module.Name, Module.Version, _databaseVersion);
 			return false;
 		}
 	}

@@ -37,11 +37,11 @@ namespace MELDADEX.APP.Common
 
 		public string Encode()
 		{
-			XElement x = new XElement("Smtp", E("Host", Host), E("Port", Port), E("EMail", EMail),
-				E("Authentication", (int)Authentication), E("RequireSecureConnection", RequireSecureConnection));
+			XElement x = new XElement("Smtp", Element("Host", Host), Element("Port", Port), Element("EMail", EMail),
+				Element("Authentication", (int)Authentication), Element("RequireSecureConnection", RequireSecureConnection));
 			if (Credential != null)
-				x.Add(new XElement("Credential", E("User", Credential.UserName),
-					E("Password", Cryptographer.Encrypt(Credential.Password)), E("Domain", Credential.Domain)));
+				x.Add(new XElement("Credential", Element("User", Credential.UserName),
+					Element("Password", Cryptographer.Encrypt(Credential.Password)), Element("Domain", Credential.Domain)));
 			return x.ToString(SaveOptions.DisableFormatting);
 		}
 
@@ -59,7 +59,7 @@ namespace MELDADEX.APP.Common
 				Cryptographer.Decrypt((string)c.Element("Password")), (string)c.Element("Domain"));
 		}
 
-		private static XElement E(string name, object value)
+		private static XElement Element(string name, object value)
 		{
 			return value == null ? null : new XElement(name, value);
 		}

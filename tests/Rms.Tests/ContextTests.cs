@@ -12,7 +12,7 @@ namespace MELDADEX.RMS.Tests
 {
 	public class ContextTests
 	{
-		private static string NewFile(string sql)
+		private static string NewConnectionString(string sql)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "rms-" + Guid.NewGuid().ToString("N") + ".db");
 			using (SqlDatabase db = new SqlDatabase("Data Source=" + file)) db.DefaultScope.Execute(sql);
@@ -30,11 +30,11 @@ namespace MELDADEX.RMS.Tests
 				Assert.False(rms.IsHQ);
 			}
 
-			DesktopContext hq = new DesktopContext(NewFile("CREATE TABLE HQConfiguration (ID INTEGER PRIMARY KEY, DatabaseVersion TEXT); INSERT INTO HQConfiguration VALUES (1, '2.0.0.5');"));
+			DesktopContext hq = new DesktopContext(NewConnectionString("CREATE TABLE HQConfiguration (ID INTEGER PRIMARY KEY, DatabaseVersion TEXT); INSERT INTO HQConfiguration VALUES (1, '2.0.0.5');"));
 			Assert.Equal(2, hq.Descriptor.ID);
 			Assert.True(hq.Storage.Read<DescriptorRms>().IsHQ);
 
-			Exception ex = Assert.Throws<Exception>(() => new DesktopContext(NewFile("CREATE TABLE Other (ID INTEGER);")));
+			Exception ex = Assert.Throws<Exception>(() => new DesktopContext(NewConnectionString("CREATE TABLE Other (ID INTEGER);")));
 			Assert.Equal(ResAppText.Text("ERR_DATA_INVALID"), ex.Message);
 		}
 

@@ -15,7 +15,7 @@ namespace MELDADEX.RMS.Tests
 		private static TestStore ButtonStore()
 		{
 			return TestStore.Create(
-				"INSERT INTO SysAppData (ID, Text) VALUES (951000011, '7;8;99;0;0;0;0;0;0')",
+				"INSERT INTO SysAppData (ID, Text) VALUES (" + PosCustomButton.KEY + ", '7;8;99;0;0;0;0;0;0')",
 				"INSERT INTO CustomButtons (Number, Command, Caption, Style) VALUES (1, '" + Cmd + "0', 'Admin', 7)",
 				"INSERT INTO CustomButtons (Number, Command, Caption, Style) VALUES (2, '" + Cmd + "1', 'Alpha', 7)",
 				"INSERT INTO CustomButtons (Number, Command, Caption, Style) VALUES (3, '" + Cmd + "2', 'Old', 7)",
@@ -57,7 +57,7 @@ namespace MELDADEX.RMS.Tests
 				Assert.Equal(0, bo.ButtonNumber1);
 				bo.Post();
 
-				Assert.Equal("0;0;0;7;0;0;0;0;0", Scalar(s, "SELECT Text FROM SysAppData WHERE ID = 951000011"));
+				Assert.Equal("0;0;0;7;0;0;0;0;0", Scalar(s, "SELECT Text FROM SysAppData WHERE ID = " + PosCustomButton.KEY));
 				Assert.Equal(2L, Scalar(s, "SELECT COUNT(*) FROM CustomButtons"));
 				Assert.Equal("ALPHA", Scalar(s, "SELECT Caption FROM CustomButtons WHERE Command = '" + Cmd + "4' AND Style = 7 AND Number = 6"));
 				Assert.Equal("Keep", Scalar(s, "SELECT Caption FROM CustomButtons WHERE Command = 'Other'"));
@@ -86,7 +86,7 @@ namespace MELDADEX.RMS.Tests
 				// One transaction: the rows stay as they were, and so does the slot data.
 				Assert.Equal("Alpha", Scalar(s, "SELECT Caption FROM CustomButtons WHERE Command = '" + Cmd + "1'"));
 				Assert.Equal(5L, Scalar(s, "SELECT COUNT(*) FROM CustomButtons"));
-				Assert.Equal("7;8;99;0;0;0;0;0;0", Scalar(s, "SELECT Text FROM SysAppData WHERE ID = 951000011"));
+				Assert.Equal("7;8;99;0;0;0;0;0;0", Scalar(s, "SELECT Text FROM SysAppData WHERE ID = " + PosCustomButton.KEY));
 				// Posted again, the rows whose writes were rolled back are written.
 				s.Exec("DROP TRIGGER NoBad");
 				bo.Post();
@@ -118,7 +118,7 @@ namespace MELDADEX.RMS.Tests
 				bo.SmtpDomain = "dom";
 				bo.RequireSecureConnection = true;
 				bo.Save();
-				Assert.DoesNotContain("secret", (string)Scalar(s, "SELECT Data FROM SysAppData WHERE ID = 901000001"));
+				Assert.DoesNotContain("secret", (string)Scalar(s, "SELECT Data FROM SysAppData WHERE ID = " + SmtpClientConnection.KEY));
 				Assert.NotSame(before, s.Context.Storage.Get<SmtpClientConnection>());
 
 				var ctx = s.Reopen();
@@ -185,7 +185,7 @@ namespace MELDADEX.RMS.Tests
 				bo.CredentialUser = "posuser";
 				bo.CredentialPassword = "pospass";
 				bo.Save();
-				string data = (string)Scalar(s, "SELECT Data FROM SysAppData WHERE ID = 901000010");
+				string data = (string)Scalar(s, "SELECT Data FROM SysAppData WHERE ID = " + datPOSAddInCredential.KEY);
 				Assert.DoesNotContain("posuser", data);
 				Assert.DoesNotContain("pospass", data);
 				boPOS2009AddIn bo2 = new boPOS2009AddIn(s.Reopen());
@@ -195,7 +195,7 @@ namespace MELDADEX.RMS.Tests
 
 				bo2.CredentialUser = "";
 				bo2.Save();
-				Assert.Null(Scalar(s, "SELECT Data FROM SysAppData WHERE ID = 901000010"));
+				Assert.Null(Scalar(s, "SELECT Data FROM SysAppData WHERE ID = " + datPOSAddInCredential.KEY));
 				boPOS2009AddIn bo3 = new boPOS2009AddIn(s.Reopen());
 				bo3.Load();
 				Assert.Null(bo3.CredentialUser);
