@@ -295,7 +295,7 @@ namespace MELDADEX.RMS.BO
     public class borAccountType : borBaseRO<dorAccountType>, borAccountTypeBase
     {
         private boAccountType _parent;
-        private borAccountTypeViewMode _vm;
+        private borAccountTypeViewMode _mode;
 
         internal borAccountType(boAccountType parent, doaAccountType doa, borAccountTypeViewMode mode)
             : base()
@@ -307,7 +307,7 @@ namespace MELDADEX.RMS.BO
                 throw new ArgumentNullException("record");
 
             _parent = parent;
-            _vm = mode;
+            _mode = mode;
             DoaInit(doa);
         }
 
@@ -318,7 +318,7 @@ namespace MELDADEX.RMS.BO
 
         internal borAccountTypeViewMode ViewMode
         {
-            get { return _vm; }
+            get { return _mode; }
         }
 
         // public interface
